@@ -344,7 +344,7 @@ public class AI_巨剑芹 : MonoBehaviour
         if (data.无法检测_真实 == true) { return false; }
         if (data.无法检测_隐形 == true) { return false; }
         if (data.无法检测_近战 == true) { return false; }
-        if (data.判断_碰撞类型 != 单位_碰撞类型.空气)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面)
         {
             if (data.判断_碰撞类型 != 单位_碰撞类型.低空)
             {
@@ -391,7 +391,7 @@ public class AI_巨剑芹 : MonoBehaviour
         if (data.无法检测_真实 == true) { return false; }
         if (data.无法检测_隐形 == true) { return false; }
         if (data.无法检测_近战 == true) { return false; }
-        if (data.判断_碰撞类型 != 单位_碰撞类型.空气)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面)
         {
             if (data.判断_碰撞类型 != 单位_碰撞类型.低空)
             {
@@ -437,7 +437,7 @@ public class AI_巨剑芹 : MonoBehaviour
         if (data.无法检测_真实 == true) { return false; }
         if (data.无法检测_隐形 == true) { return false; }
         if (data.无法检测_近战 == true) { return false; }
-        if (data.判断_碰撞类型 != 单位_碰撞类型.空气)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面)
         {
             if (data.判断_碰撞类型 != 单位_碰撞类型.低空)
             {
@@ -483,7 +483,7 @@ public class AI_巨剑芹 : MonoBehaviour
         if (data.无法检测_真实 == true) { return false; }
         if (data.无法检测_隐形 == true) { return false; }
         if (data.无法检测_近战 == true) { return false; }
-        if (data.判断_碰撞类型 != 单位_碰撞类型.空气)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.地面)
         {
             if (data.判断_碰撞类型 != 单位_碰撞类型.低空)
             {

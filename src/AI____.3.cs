@@ -141,7 +141,7 @@ public class AI_鬼针草 : MonoBehaviour
     {
 
         Data_主属性.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-        Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, Data_主属性.移动_高度);
+        Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, Data_主属性.判断_高度);
 
         if (Data_主属性.动画_当前动画 != Data_主属性.动画_播放动画)
         {
@@ -231,7 +231,7 @@ public class AI_鬼针草 : MonoBehaviour
         if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_远程)
             return false;
 
-        if (data.判断_碰撞类型 != 单位_碰撞类型.高空 && data.判断_碰撞类型 != 单位_碰撞类型.低空)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.飞行 && data.判断_碰撞类型 != 单位_碰撞类型.低空)
             return false;
 
         // Only units at or ahead of the facing direction qualify; a unit at the same x passes

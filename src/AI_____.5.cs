@@ -284,7 +284,7 @@ public class AI_黄油大炮 : MonoBehaviour
         if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_远程)
             return false;
 
-        if (data.判断_碰撞类型 != 单位_碰撞类型.高空 && data.判断_碰撞类型 != 单位_碰撞类型.低空)
+        if (data.判断_碰撞类型 != 单位_碰撞类型.飞行 && data.判断_碰撞类型 != 单位_碰撞类型.低空)
             return false;
 
         if (Data_主属性.移动_当前方向 > 0)

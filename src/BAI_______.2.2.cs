@@ -116,7 +116,7 @@ public class BAI_玉米投手子弹 : MonoBehaviour
             return false;
         }
         // Flying units are hittable here.
-        if (!(data.判断_碰撞类型 == 单位_碰撞类型.有实体 
+        if (!(data.判断_碰撞类型 == 单位_碰撞类型.地面 
             || data.判断_碰撞类型 == 单位_碰撞类型.低空
             || data.判断_碰撞类型 == 单位_碰撞类型.低矮
             || data.判断_碰撞类型 == 单位_碰撞类型.飞行))

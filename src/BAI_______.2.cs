@@ -77,7 +77,7 @@ public class BAI_网球僵尸子弹 : MonoBehaviour
         if (data.抗性_生命值 <= 0) { return false; }
         if (Data_主属性.判断_阵营 == data.判断_阵营) { return false; }
         if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_远程 || data.无法检测_子弹) { return false; }
-        if ((data.判断_碰撞类型 != 单位_碰撞类型.普通) && (data.判断_碰撞类型 != 单位_碰撞类型.低空)) { return false; }
+        if ((data.判断_碰撞类型 != 单位_碰撞类型.地面) && (data.判断_碰撞类型 != 单位_碰撞类型.低空)) { return false; }
         if (data.判断_行 != Data_主属性.判断_行) { return false; }
         return true;
     }

@@ -126,8 +126,6 @@ public class BAI_寒冰豌豆子弹 : MonoBehaviour
                                 输出.输出_音效(音效_冰冻[UnityEngine.Random.Range(0, 音效_冰冻.Count)]);
                             }
                             输出.输出_状态(_data, "冰冻", 10);
-                            // Past the armour the extra status is "脆弱". On the other path it is
-                            // "寒冰豌豆_脆弱冰冻".
                             if(状态_脆弱){
                                 输出.输出_状态(_data, "脆弱", 10);
                             }
@@ -141,7 +139,7 @@ public class BAI_寒冰豌豆子弹 : MonoBehaviour
                         }
                         输出.输出_状态(_data, "冰冻", 10);
                             if(状态_脆弱){
-                                输出.输出_状态(_data, "寒冰豌豆_脆弱冰冻", 10);
+                                输出.输出_状态(_data, "脆弱", 10);
                             }
                     }
 
@@ -165,8 +163,8 @@ public class BAI_寒冰豌豆子弹 : MonoBehaviour
         {
             return false;
         }
-        // Only 有实体 and 低空 units are hit. 低矮 and flying units are passed through.
-        if (!(data.判断_碰撞类型 == 单位_碰撞类型.有实体 || data.判断_碰撞类型 == 单位_碰撞类型.低空))
+        // Only 地面 and 低空 units are hit. 低矮 and flying units are passed through.
+        if (!(data.判断_碰撞类型 == 单位_碰撞类型.地面 || data.判断_碰撞类型 == 单位_碰撞类型.低空))
         {
             return false;
         }

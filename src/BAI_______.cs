@@ -89,8 +89,8 @@ public class BAI_不良小鬼子弹 : MonoBehaviour
         if (data.抗性_生命值 <= 0) { return false; }
         if (Data_主属性.判断_阵营 == data.判断_阵营) { return false; }
         if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_远程 || data.无法检测_子弹) { return false; }
-        // Hits only normal and low-flying units; every other collision type passes through.
-        if ((data.判断_碰撞类型 != 单位_碰撞类型.普通) && (data.判断_碰撞类型 != 单位_碰撞类型.低空)) { return false; }
+        // Hits only ground and low-flying units; every other collision type passes through.
+        if ((data.判断_碰撞类型 != 单位_碰撞类型.地面) && (data.判断_碰撞类型 != 单位_碰撞类型.低空)) { return false; }
         // Only units in the same row can be hit, even if the colliders overlap across rows.
         if (data.判断_行 != Data_主属性.判断_行) { return false; }
         return true;

@@ -118,8 +118,8 @@ public class BAI_保龄球僵尸子弹 : MonoBehaviour
         if (data.抗性_生命值 <= 0) { return false; }
         if (Data_主属性.判断_阵营 == data.判断_阵营) { return false; }
         if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_远程 || data.无法检测_子弹) { return false; }
-        // Unlike the other shots, ground-hugging units are hit here while low-flying ones are not.
-        if ((data.判断_碰撞类型 != 单位_碰撞类型.普通) && (data.判断_碰撞类型 != 单位_碰撞类型.伏地)) { return false; }
+        // Unlike the other shots, low (低矮) units are hit here while low-flying ones are not.
+        if ((data.判断_碰撞类型 != 单位_碰撞类型.地面) && (data.判断_碰撞类型 != 单位_碰撞类型.低矮)) { return false; }
         if (data.判断_行 != Data_主属性.判断_行) { return false; }
         return true;
     }

@@ -141,7 +141,7 @@ public class BAI_卷心菜投手子弹_旧 : MonoBehaviour
             return false;
         }
         // Flying units are not hittable here.
-        if (!(data.判断_碰撞类型 == 单位_碰撞类型.有实体 || data.判断_碰撞类型 == 单位_碰撞类型.低空 || data.判断_碰撞类型 == 单位_碰撞类型.低矮))
+        if (!(data.判断_碰撞类型 == 单位_碰撞类型.地面 || data.判断_碰撞类型 == 单位_碰撞类型.低空 || data.判断_碰撞类型 == 单位_碰撞类型.低矮))
         {
             return false;
         }

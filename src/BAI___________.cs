@@ -114,8 +114,8 @@ public class BAI_直升机敢死队小鬼子弹 : MonoBehaviour
         if (data.抗性_生命值 <= 0) { return false; }
         if (Data_主属性.判断_阵营 == data.判断_阵营) { return false; }
         if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_远程 || data.无法检测_子弹) { return false; }
-        // Can hit normal, flying, low-flying and low units.
-        if ((data.判断_碰撞类型 != 单位_碰撞类型.普通) && (data.判断_碰撞类型 != 单位_碰撞类型.飞行) && (data.判断_碰撞类型 != 单位_碰撞类型.低空) && (data.判断_碰撞类型 != 单位_碰撞类型.低矮)) { return false; }
+        // Can hit ground, flying, low-flying and low units.
+        if ((data.判断_碰撞类型 != 单位_碰撞类型.地面) && (data.判断_碰撞类型 != 单位_碰撞类型.飞行) && (data.判断_碰撞类型 != 单位_碰撞类型.低空) && (data.判断_碰撞类型 != 单位_碰撞类型.低矮)) { return false; }
         if (data.判断_行 != Data_主属性.判断_行) { return false; }
         return true;
     }
