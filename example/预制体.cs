@@ -34,7 +34,7 @@ public static partial class 预制体
         GameObject 根 = Engine.NewPrefab(名字);
         根.tag = "单位";
         Data_单位主属性 主属性 = 根.AddComponent<Data_单位主属性>();
-        主属性.属性_名字 = 名字;
+        主属性.属性_名字 = 名字.Replace("AI_", "");
         主属性.判断_身高 = 2;
         主属性.判断_碰撞范围 = 0.4f;
         主属性.移动_当前方向 = 1;

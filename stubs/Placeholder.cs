@@ -18,16 +18,26 @@ namespace Placeholder
         public List<Clip> clips = new List<Clip>();
         public List<(string 名字, float x, float y)> bones = new List<(string, float, float)>();
 
+        public Clip Find(string clip) => clips.FirstOrDefault(c => c.name == clip) ?? new Clip { name = clip, length = 0, loop = false };
+    }
+
+    public static class AnimationDataExtensions
+    {
         /// <summary>Adds a clip with event keys given as name, time, name, time ...</summary>
-        public AnimationData Add(string clip, float length, bool loop, params object[] keys)
+        public static T Add<T>(this T data, string clip, float length, bool loop, params object[] keys) where T : AnimationData
         {
             var c = new Clip { name = clip, length = length, loop = loop };
             for (int i = 0; i + 1 < keys.Length; i += 2) c.events.Add(((string)keys[i], System.Convert.ToSingle(keys[i + 1])));
-            clips.Add(c);
-            return this;
+            data.clips.Add(c);
+            return data;
         }
 
-        public Clip Find(string clip) => clips.FirstOrDefault(c => c.name == clip) ?? new Clip { name = clip, length = 0, loop = false };
+        /// <summary>Adds a bone at its place in the skeleton.</summary>
+        public static T Bone<T>(this T data, string bone, float x, float y) where T : AnimationData
+        {
+            data.bones.Add((bone, x, y));
+            return data;
+        }
     }
 
     /// <summary>One playing clip: advances its time and says which event keys it passed.</summary>
