@@ -1,3 +1,4 @@
+using Placeholder;
 using UnityEngine;
 
 public static partial class 预制体
