@@ -407,7 +407,7 @@ public class AI_窝瓜 : MonoBehaviour
                 Data_主属性.动画_当前动画 = "idle";
                 break;
             case "ATTACK_END":  // 窝瓜ATTACK过渡
-                Data_主属性.动画_当前动画 = "idle";
+                Data_主属性.动画_当前动画 = "death";
                 break;
             case "ATTACK_REDY":  // 窝瓜ATTACK_REDY过渡
                 Data_主属性.动画_当前动画 = "jump";

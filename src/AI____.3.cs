@@ -76,7 +76,7 @@ public class AI_鬼针草 : MonoBehaviour
 
     public void 更新_状态更新()
     {
-        if (Data_主属性.动画_当前动画 == "walk" || Data_主属性.动画_当前动画 == "idle" || Data_主属性.动画_当前动画 == "attack")
+        if (Data_主属性.动画_当前动画 == "walk" || Data_主属性.动画_当前动画 == "idle" || Data_主属性.动画_当前动画 == "stand" || Data_主属性.动画_当前动画 == "attack")
         {
             Data_主属性.移动_当前方向 = Data_主属性.移动_前进方向;
         }
@@ -338,11 +338,11 @@ public class AI_鬼针草 : MonoBehaviour
 			{
 				Data_主属性.动画_播放动画 = "";
 				Data_主属性.动画_当前动画 = "hit";
-				Data_主属性.移动_当前方向 = 来源方向;
+				Data_主属性.移动_当前方向 = -来源方向;
 			}
 
 		// Checked after the hit test, so force above twice the resistance overrides hit with bhit
-		// and faces away from the source unless at corpse health or below.
+		// and faces the source unless at corpse health or below.
 		if (来源力度 > Data_主属性.抗性_力度 * 2)
 		{
 			Data_主属性.动画_播放动画 = "";

@@ -552,7 +552,7 @@ public class AI_撑杆僵尸 : MonoBehaviour
 
                     if (跳跃_跳跃距离 > 0)
                     {
-                        transform.position += new Vector3(Data_主属性.移动_当前方向 * 跳跃_跳跃距离 * Data_主属性.属性_尺寸, 0);
+                        transform.position += new Vector3(Data_主属性.移动_当前方向 * 跳跃_跳跃距离, 0);
                     }
                     break;
                 }

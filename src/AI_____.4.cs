@@ -50,6 +50,7 @@ public class AI_混混僵尸 : MonoBehaviour
             AI_不良小鬼 AI_Object = Object.GetComponent<AI_不良小鬼>();
             Data_Object.移动_前进方向 = Data_主属性.移动_前进方向;
             Data_Object.判断_阵营 = Data_主属性.判断_阵营;
+            Data_Object.判断_行 = Data_主属性.判断_行;
             AI_Object.Data_跟随目标 = Data_主属性;
             AI_Object.状态_跟随 = true;
         }

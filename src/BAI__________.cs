@@ -90,10 +90,10 @@ public class BAI_卷心菜投手子弹_旧 : MonoBehaviour
         if ((Data_主属性.抗性_生命值 > 0))
         {
             Data_单位主属性 _data = collision.GetComponent<Data_单位主属性>();
-            // Window of ±0.5. The upper bound compares with 判断_身高 alone, not 判断_高度 + 判断_身高.
+            // Window of ±0.5 around the unit's span 判断_高度..判断_高度+判断_身高.
             if (_data != null
                 && (Data_主属性.判断_高度 + 0.5f >= _data.判断_高度)
-                && (Data_主属性.判断_高度 - 0.5f <= _data.判断_身高)
+                && (Data_主属性.判断_高度 - 0.5f <= _data.判断_高度 + _data.判断_身高)
                 && 判断_目标判断(_data))
             {
                 Data_主属性.抗性_生命值--;

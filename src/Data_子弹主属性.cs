@@ -57,8 +57,11 @@ public class Data_子弹主属性 : MonoBehaviour
     方法
     */
 
-    // 碰撞箱随移动拉伸（每个FixedUpdate）
+    // 碰撞箱随移动拉伸（每个FixedUpdate）：从当前位置向后拉到 碰撞_碰撞箱上位置，宽为移动距离的两倍加厚度
     public void 更新_碰撞箱更新()
     {
+        float 距离 = Mathf.Abs(transform.position.x - 碰撞_碰撞箱上位置) * 2;
+        Data_Col.size = new Vector2(距离 + 碰撞_碰撞箱厚度, Data_Col.size.y);
+        Data_Col.offset = new Vector2(-距离 / 2, Data_Col.offset.y);
     }
 }

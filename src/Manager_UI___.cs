@@ -599,7 +599,8 @@ public class Manager_UI管理器 : MonoBehaviour
     // 返回主菜单
     public void 事件_返回主菜单()
     {
-
+        // 主菜单是生成顺序里的第一个场景
+        SceneManager.LoadScene(0);
     }
 
     // 窗口弹出

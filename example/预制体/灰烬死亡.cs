@@ -10,9 +10,10 @@ public static partial class 预制体
     static GameObject 死亡动画(string 名字)
     {
         GameObject 根 = Engine.NewPrefab(名字);
-        根.AddComponent<Data_灰烬动画主属性>();
+        Data_灰烬动画主属性 灰烬 = 根.AddComponent<Data_灰烬动画主属性>();
         GameObject 骨骼 = Engine.NewPrefab("骨骼", 根.transform);
-        骨骼.AddComponent<Spine.Unity.SkeletonAnimation>().skeletonDataAsset = 预制体.骨骼().Add("death", 1.5f, false);
+        灰烬.Data_Ske = 骨骼.AddComponent<Spine.Unity.SkeletonAnimation>();
+        灰烬.Data_Ske.skeletonDataAsset = 预制体.骨骼().Add("death", 1.5f, false, "DEATH_END", 1.5f);
         骨骼.AddComponent<MeshRenderer>();
         return 根;
     }

@@ -141,12 +141,12 @@ namespace UnityEngine
         static void 销毁物体(GameObject g)
         {
             if (g.已销毁) return;
+            Destroyed?.Invoke(g);
             foreach (var child in g.transform.子.ToArray()) 销毁物体(child.gameObject);
             foreach (var c in g.组件.ToArray()) 销毁组件(c);
             g.已销毁 = true;
             g.transform.SetParent(null, false);
             所有物体.Remove(g);
-            Destroyed?.Invoke(g);
         }
 
         static void 销毁组件(Component c)
