@@ -375,9 +375,9 @@ public class AI_黄油大炮 : MonoBehaviour
                 新data.移动_速度倍率 = 1;
                 // Launch height 4 leaves an upward speed of 21.
                 新data.移动_Y速度 = 25 - 新data.判断_高度 ;
-                // Horizontal speed is half the distance to the target point, e.g. 10 units away
-                // gives 5.
-                新data.移动_移动速度 =  Vector2.Distance(新物体.transform.position,位置_攻击位置) / 2;
+                // The shell is in the air for 1 s (4 + 21 - 25 = 0), so its speed is the whole
+                // distance to the target point, e.g. 10 units away gives 10.
+                新data.移动_移动速度 =  Vector2.Distance(新物体.transform.position,位置_攻击位置);
                 新data.移动_前进方向 = Data_主属性.移动_当前方向;
                 新data.移动_目标点 = 位置_攻击位置;
                 新物体.transform.localScale = new Vector3(Data_主属性.移动_当前方向 ,1, 1);

@@ -112,7 +112,7 @@ public class 植物测试B : 测试基础
         Assert.Equal(new Vector2(1, 0), 弹.移动_移动方向);
         float 距离 = 点.x - 弹.transform.position.x;
         Assert.Equal(布局.列X(0) - 1, 弹.transform.position.x, 3);
-        Assert.Equal(距离 / 2, 弹.移动_移动速度, 3);
+        Assert.Equal(距离, 弹.移动_移动速度, 3);
         Assert.Equal(21, 弹.移动_Y速度);
         Assert.Equal(1, 弹.移动_前进方向);
 

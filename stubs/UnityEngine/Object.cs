@@ -98,7 +98,9 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        public bool enabled = true;
+        [SerializeField] bool m_Enabled = true;
+        public bool enabled { get => m_Enabled; set { if (m_Enabled && !value) 关闭时(); m_Enabled = value; } }
+        internal virtual void 关闭时() { }
         public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
