@@ -44,19 +44,7 @@ public static partial class 预制体
         BoxCollider2D 身体 = 根.AddComponent<BoxCollider2D>();
         身体.size = new Vector2(Math.Max(主属性.判断_碰撞范围 * 2, 0.5f), 1);
 
-        GameObject 骨骼 = Engine.NewPrefab("骨骼", 根.transform);
-        if (数据 is SkeletonDataAsset 骨骼数据)
-        {
-            主属性.Data_Ske = 骨骼.AddComponent<SkeletonAnimation>();
-            主属性.Data_Ske.skeletonDataAsset = 骨骼数据;
-            骨骼.AddComponent<MeshRenderer>();
-        }
-        else
-        {
-            主属性.Data_Arm = 骨骼.AddComponent<UnityArmatureComponent>();
-            主属性.Data_Arm.armatureData = 数据;
-        }
-        骨骼.AddComponent<SortingGroup>();
+        (主属性.Data_Ske, 主属性.Data_Arm) = 骨骼子物体(根, 数据);
 
         GameObject 点击 = Engine.NewPrefab("点击碰撞", 根.transform);
         点击.tag = "点击碰撞";
@@ -68,7 +56,7 @@ public static partial class 预制体
         return 根;
     }
 
-    // 子弹：根物体带 Data_子弹主属性 与碰撞箱，子物体为骨骼（Spine 带 MeshRenderer，龙骨带 SortingGroup）
+    // 子弹：根物体带 Data_子弹主属性 与碰撞箱，子物体为骨骼
     public static GameObject 子弹<T>(string 名字, AnimationData 数据, Action<Data_子弹主属性> 属性, params (string 字段, object 值)[] 引用) where T : MonoBehaviour
     {
         GameObject 根 = Engine.NewPrefab(名字);
@@ -85,22 +73,27 @@ public static partial class 预制体
         主属性.Data_Col.size = new Vector2(0.3f, 0.3f);
         属性?.Invoke(主属性);
 
-        GameObject 骨骼 = Engine.NewPrefab("骨骼", 根.transform);
-        if (数据 is SkeletonDataAsset 骨骼数据)
-        {
-            主属性.Data_Ske = 骨骼.AddComponent<SkeletonAnimation>();
-            主属性.Data_Ske.skeletonDataAsset = 骨骼数据;
-            骨骼.AddComponent<MeshRenderer>();
-        }
-        else
-        {
-            主属性.Data_Arm = 骨骼.AddComponent<UnityArmatureComponent>();
-            主属性.Data_Arm.armatureData = 数据;
-            骨骼.AddComponent<SortingGroup>();
-        }
+        (主属性.Data_Ske, 主属性.Data_Arm) = 骨骼子物体(根, 数据);
 
         脚本<T>(根, 引用);
         return 根;
+    }
+
+    // 骨骼子物体：Spine 骨骼带 MeshRenderer，龙骨骨架；两者都带 SortingGroup
+    static (SkeletonAnimation, UnityArmatureComponent) 骨骼子物体(GameObject 根, AnimationData 数据)
+    {
+        GameObject 骨骼 = Engine.NewPrefab("骨骼", 根.transform);
+        骨骼.AddComponent<SortingGroup>();
+        if (数据 is SkeletonDataAsset 骨骼数据)
+        {
+            骨骼.AddComponent<MeshRenderer>();
+            SkeletonAnimation 动画 = 骨骼.AddComponent<SkeletonAnimation>();
+            动画.skeletonDataAsset = 骨骼数据;
+            return (动画, null);
+        }
+        UnityArmatureComponent 骨架 = 骨骼.AddComponent<UnityArmatureComponent>();
+        骨架.armatureData = 数据;
+        return (null, 骨架);
     }
 
     // 挂上脚本：主属性字段指向本物体的数据，空的音效列表各放一个只有名字的音效，其余引用按字段名给出
