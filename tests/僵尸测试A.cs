@@ -6,38 +6,8 @@ using Xunit;
 /// <summary>Issue 6: 僵尸鸽子, 撑杆僵尸, 混混僵尸 and 不良小鬼 from their prefabs, in row 3 against side-1 targets.</summary>
 public class 僵尸测试A : 测试基础
 {
-    const float 帧 = 1f / 60;
-    readonly List<GameObject> 生成 = new List<GameObject>();
-
-    public 僵尸测试A()
-    {
-        Engine.Build(() => new GameObject("管理器").AddComponent<Manager_游戏管理器>());
-        Engine.Instantiated += 生成.Add;
-    }
-
-    // 普通目标：植物一方（阵营 1）的地面单位
-    static Data_单位主属性 植物(float x, float 生命值 = 1000)
-    {
-        GameObject g = new GameObject("植物");
-        g.transform.position = new Vector3(x, 布局.行Y(3), 0);
-        g.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 1);
-        Data_单位主属性 D = g.AddComponent<Data_单位主属性>();
-        D.属性_名字 = "植物";
-        D.判断_行 = 3;
-        D.判断_阵营 = 1;
-        D.判断_碰撞范围 = 0.4f;
-        D.抗性_生命值 = D.抗性_生命值_上限 = 生命值;
-        return D;
-    }
-
-    static Data_单位主属性 僵尸(string 名字, float x) => 布局.放置(名字, 3, x, 2, -1);
-
-    static string 片段(Data_单位主属性 D, int 轨) => D.Data_Ske.AnimationState.GetCurrent(轨)?.Animation;
-
-    int 生成数(string 名字) => 生成.Count(g => g.name == 名字 + "(Clone)");
-
-    static void 打(Data_单位主属性 D, float 伤害, float 力度 = 0, float 击退 = 0, float 方向 = 1)
-        => 输出.输出_伤害(D.gameObject, null, 伤害, 力度, 击退, 方向, 伤害_属性类型.物理, 伤害_弹药类型.射击, 0, 0);
+    // 最小场景：游戏管理器；目标是第 3 行植物一方（阵营 1）的地面单位
+    public 僵尸测试A() { 建场景(); }
 
     // ---------- 僵尸鸽子 ----------
 
@@ -45,8 +15,8 @@ public class 僵尸测试A : 测试基础
     [Fact]
     public void 鸽子_巡航飞行_落到目标上啄击_高度决定碰撞类型()
     {
-        Data_单位主属性 目标 = 植物(0);
-        Data_单位主属性 鸽 = 僵尸("AI_僵尸鸽子", 6);
+        Data_单位主属性 目标 = 靶("植物", 3, 0, 阵营: 1, 宽: 0.8f);
+        Data_单位主属性 鸽 = 僵尸("AI_僵尸鸽子", 3, 6);
         鸽.判断_高度 = 3.5f;
         var 类型 = new List<单位_碰撞类型>();
         for (int i = 0; i < 480 && 目标.抗性_生命值 == 1000; i++)
@@ -67,7 +37,7 @@ public class 僵尸测试A : 测试基础
     [Fact]
     public void 鸽子_晕厥或停住时落地()
     {
-        Data_单位主属性 鸽 = 僵尸("AI_僵尸鸽子", 6);
+        Data_单位主属性 鸽 = 僵尸("AI_僵尸鸽子", 3, 6);
         Engine.Run(0.2f);
         鸽.状态_晕厥 = 1;
         Engine.Run(0.5f);
@@ -90,8 +60,9 @@ public class 僵尸测试A : 测试基础
     [InlineData(1.5f)]
     public void 撑杆_跳过第一株植物整段距离_然后步行啃食(float 尺寸)
     {
-        Data_单位主属性 前 = 植物(2), 后 = 植物(-5);
-        Data_单位主属性 Z = 僵尸("AI_撑杆僵尸", 8);
+        Data_单位主属性 前 = 靶("植物", 3, 2, 阵营: 1, 宽: 0.8f);
+        Data_单位主属性 后 = 靶("植物", 3, -5, 阵营: 1, 宽: 0.8f);
+        Data_单位主属性 Z = 僵尸("AI_撑杆僵尸", 3, 8);
         Z.属性_尺寸 = 尺寸;
         AI_撑杆僵尸 AI = Z.GetComponent<AI_撑杆僵尸>();
         float 起跳 = float.NaN, 落地 = float.NaN;
@@ -122,8 +93,8 @@ public class 僵尸测试A : 测试基础
     [Fact]
     public void 混混_步行攻击_身后三格带出不良小鬼跟随射击()
     {
-        Data_单位主属性 目标 = 植物(0);
-        Data_单位主属性 Z = 僵尸("AI_混混僵尸", 4);
+        Data_单位主属性 目标 = 靶("植物", 3, 0, 阵营: 1, 宽: 0.8f);
+        Data_单位主属性 Z = 僵尸("AI_混混僵尸", 3, 4);
         Engine.Step(帧);
         Data_单位主属性 小鬼 = 生成.Single(g => g.name == "AI_不良小鬼(Clone)").GetComponent<Data_单位主属性>();
         Assert.Equal(7, 小鬼.transform.position.x);
@@ -144,7 +115,7 @@ public class 僵尸测试A : 测试基础
     [Fact]
     public void 混混_磨损阶段随生命值()
     {
-        Data_单位主属性 Z = 僵尸("AI_混混僵尸", 6);
+        Data_单位主属性 Z = 僵尸("AI_混混僵尸", 3, 6);
         Engine.Step(帧);
         Assert.Equal("hp1", 片段(Z, 1));
         foreach (var (伤害, 图层) in new[] { (250f, "hp2"), (200f, "hp3"), (59f, "hp3"), (1f, "hp4") })
@@ -162,8 +133,8 @@ public class 僵尸测试A : 测试基础
     [Fact]
     public void 小鬼_找混混僵尸跟随_射击射程内目标()
     {
-        Data_单位主属性 目标 = 植物(0);
-        Data_单位主属性 小鬼 = 僵尸("AI_不良小鬼", 7);
+        Data_单位主属性 目标 = 靶("植物", 3, 0, 阵营: 1, 宽: 0.8f);
+        Data_单位主属性 小鬼 = 僵尸("AI_不良小鬼", 3, 7);
         AI_不良小鬼 AI = 小鬼.GetComponent<AI_不良小鬼>();
         AI.状态_跟随 = true;
         var 子弹集 = new List<Data_子弹主属性>();
@@ -171,7 +142,7 @@ public class 僵尸测试A : 测试基础
         Engine.Run(0.2f);
         Assert.Equal(1, 小鬼.移动_当前方向);
         Assert.True(小鬼.transform.position.x > 7);
-        Data_单位主属性 Z = 僵尸("AI_混混僵尸", 3);
+        Data_单位主属性 Z = 僵尸("AI_混混僵尸", 3, 3);
         Engine.Run(0.5f);
         Assert.Same(Z, AI.Data_跟随目标);
         Assert.Equal(-1, 小鬼.移动_当前方向);
@@ -189,7 +160,7 @@ public class 僵尸测试A : 测试基础
     [Fact]
     public void 小鬼_按生命值掉帽子胳膊和头()
     {
-        Data_单位主属性 小鬼 = 僵尸("AI_不良小鬼", 6);
+        Data_单位主属性 小鬼 = 僵尸("AI_不良小鬼", 3, 6);
         Engine.Step(帧);
         foreach (var (伤害, 轨, 图层, 断肢数) in new[] { (22f, 2, "mzhp2", 1), (33f, 1, "hp1", 2), (54f, 1, "hp1", 2), (1f, 1, "hp2", 3) })
         {
@@ -210,7 +181,7 @@ public class 僵尸测试A : 测试基础
     [InlineData("AI_不良小鬼", "")]
     public void 受击_累计力度决定hit或bhit_击退并转向(string 名字, string 持杆)
     {
-        Data_单位主属性 Z = 僵尸(名字, 6);
+        Data_单位主属性 Z = 僵尸(名字, 3, 6);
         Engine.Run(0.2f);
         float x = Z.transform.position.x;
         打(Z, 1, Z.抗性_力度 * 1.5f, 0.1f);
@@ -242,7 +213,7 @@ public class 僵尸测试A : 测试基础
     [InlineData("AI_不良小鬼", false)]
     public void 死亡_电击或灰烬_换成死亡动画物体(string 名字, bool 电击)
     {
-        Data_单位主属性 Z = 僵尸(名字, 6);
+        Data_单位主属性 Z = 僵尸(名字, 3, 6);
         Engine.Run(0.2f);
         if (电击) Z.抗性_电击死亡 = true; else Z.抗性_灰烬死亡 = true;
         打(Z, 1000);
@@ -262,7 +233,7 @@ public class 僵尸测试A : 测试基础
     [InlineData("AI_不良小鬼")]
     public void 尸体_掉头后耗尽倒地消失(string 名字)
     {
-        Data_单位主属性 Z = 僵尸(名字, 6);
+        Data_单位主属性 Z = 僵尸(名字, 3, 6);
         Engine.Run(0.2f);
         打(Z, Z.抗性_生命值 - Z.抗性_生命值_尸体);
         Engine.Step(帧);
@@ -281,7 +252,7 @@ public class 僵尸测试A : 测试基础
     [Fact]
     public void 鸽子_死亡落地后消失()
     {
-        Data_单位主属性 鸽 = 僵尸("AI_僵尸鸽子", 6);
+        Data_单位主属性 鸽 = 僵尸("AI_僵尸鸽子", 3, 6);
         Engine.Run(0.3f);
         打(鸽, 90);
         Engine.Run(0.3f);

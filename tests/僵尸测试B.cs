@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -6,47 +5,19 @@ using Xunit;
 /// <summary>保龄球僵尸与直升机敢死队小鬼：从预制体放上草坪，对着本行的植物按帧运行。</summary>
 public class 僵尸测试B : 测试基础
 {
-    const float 帧 = 1f / 60;
-    readonly List<GameObject> 克隆 = new List<GameObject>();
-
-    public 僵尸测试B() { Engine.Instantiated += 克隆.Add; }
-
-    // 最小场景：游戏管理器，加上僵尸（阵营 2，朝左）
-    static Data_单位主属性 场景(string 僵尸, int 行, float x)
+    // 最小场景：游戏管理器，同一次 Build 里放下僵尸（阵营 2，朝左）
+    static Data_单位主属性 场景(string 名字, int 行, float x)
     {
         Data_单位主属性 D = null;
-        Engine.Build(() =>
-        {
-            new GameObject("游戏管理器").AddComponent<Manager_游戏管理器>();
-            D = 布局.放置(僵尸, 行, x, 2, -1);
-        });
+        建场景(另建: () => D = 僵尸(名字, 行, x));
         return D;
     }
-
-    // 植物靶子：阵营 1 的地面单位
-    static Data_单位主属性 靶子(int 行, float x)
-    {
-        GameObject g = new GameObject("靶子");
-        g.transform.position = new Vector3(x, 布局.行Y(行), 0);
-        g.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 1);
-        Data_单位主属性 d = g.AddComponent<Data_单位主属性>();
-        d.属性_名字 = "靶子"; d.判断_行 = 行; d.判断_阵营 = 1; d.判断_碰撞类型 = 单位_碰撞类型.地面;
-        d.抗性_生命值 = d.抗性_生命值_上限 = 1000; d.判断_身高 = 2; d.判断_碰撞范围 = 0.4f;
-        return d;
-    }
-
-    static string 片段(Data_单位主属性 D, int 轨道 = 0) => D.Data_Ske.AnimationState.GetCurrent(轨道).Animation;
-
-    static void 打(Data_单位主属性 D, float 伤害, float 力度, float 击退, float 方向)
-        => 输出.输出_伤害(D.gameObject, null, 伤害, 力度, 击退, 方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, 0, 0);
-
-    int 数(string 名字) => 克隆.Count(g => g.name == 名字 + "(Clone)");
 
     [Fact]
     public void 保龄球僵尸_走到植物前啃咬()
     {
         Data_单位主属性 僵尸 = 场景("AI_保龄球僵尸", 3, 3);
-        Data_单位主属性 植物 = 靶子(3, 0);
+        Data_单位主属性 植物 = 靶("靶子", 3, 0, 阵营: 1, 身高: 2, 宽: 0.8f);
         Engine.Run(1);
         Assert.Equal("walk0", 片段(僵尸));
         Assert.True(僵尸.transform.position.x < 2.6f);
@@ -66,12 +37,12 @@ public class 僵尸测试B : 测试基础
         AI_保龄球僵尸 AI = 僵尸.GetComponent<AI_保龄球僵尸>();
         Engine.Run(10.5f);
         Assert.True(AI.技能_间隔 >= AI.技能_间隔上限);
-        Assert.Equal(0, 数("BAI_保龄球僵尸子弹"));
+        Assert.Equal(0, 生成数("BAI_保龄球僵尸子弹"));
 
-        靶子(3, -7);
+        靶("靶子", 3, -7, 阵营: 1, 身高: 2, 宽: 0.8f);
         Engine.Run(0.7f);
         Assert.Equal("spell0", 片段(僵尸));
-        Data_子弹主属性 球 = 克隆.Single(g => g.name == "BAI_保龄球僵尸子弹(Clone)").GetComponent<Data_子弹主属性>();
+        Data_子弹主属性 球 = 生成.Single(g => g.name == "BAI_保龄球僵尸子弹(Clone)").GetComponent<Data_子弹主属性>();
         Assert.Equal((2, 3, 40f), (球.判断_阵营, 球.判断_行, 球.攻击_伤害));
         Assert.True(球.transform.position.x < 僵尸.transform.position.x - 1);
 
@@ -92,7 +63,7 @@ public class 僵尸测试B : 测试基础
         Engine.Step(帧);
         float x = 僵尸.transform.position.x;
 
-        打(僵尸, 1, 力度, 0.5f, -1);
+        打(僵尸, 1, 力度, 0.5f, -1, 伤害_弹药类型.近战);
         Engine.Step(帧);
         Assert.Equal(受击片段, 片段(僵尸));
         Assert.Equal(x - 0.5f * 倍数, 僵尸.transform.position.x, 3);
@@ -111,13 +82,13 @@ public class 僵尸测试B : 测试基础
         Data_单位主属性 僵尸 = 场景("AI_保龄球僵尸", 4, 6);
         Engine.Step(帧);
         if (死法 == "灰烬死亡") 僵尸.抗性_灰烬死亡 = true; else 僵尸.抗性_电击死亡 = true;
-        打(僵尸, 500, 0, 0, 1);
+        打(僵尸, 500, 0, 0, 1, 伤害_弹药类型.近战);
         Engine.Step(帧);
 
         Assert.True(僵尸 == null);
-        Assert.Equal(1, 数(死法));
-        Assert.Equal(0, 数("断肢"));
-        Assert.Equal(布局.行Y(4), 克隆.Last().GetComponent<Data_灰烬动画主属性>().属性_落地Y);
+        Assert.Equal(1, 生成数(死法));
+        Assert.Equal(0, 生成数("断肢"));
+        Assert.Equal(布局.行Y(4), 生成.Last().GetComponent<Data_灰烬动画主属性>().属性_落地Y);
         Assert.Equal(死法 == "电击死亡", 日志.Contains("音效 AI_保龄球僵尸_电击死亡 音量 1"));
     }
 
@@ -126,14 +97,14 @@ public class 僵尸测试B : 测试基础
     public void 保龄球僵尸_倒地掉头_尸体耗尽后消失()
     {
         Data_单位主属性 僵尸 = 场景("AI_保龄球僵尸", 3, 1);
-        Data_单位主属性 植物 = 靶子(3, 0);
+        Data_单位主属性 植物 = 靶("靶子", 3, 0, 阵营: 1, 身高: 2, 宽: 0.8f);
         Engine.Step(帧);
-        打(僵尸, 300, 0, 0, 1);
+        打(僵尸, 300, 0, 0, 1, 伤害_弹药类型.近战);
         Engine.Step(帧);
         Assert.Equal(0, 僵尸.抗性_防具_生命值);
         Assert.InRange(僵尸.抗性_生命值, 69, 70);
         Assert.Equal("hp4", 片段(僵尸, 1));
-        Assert.Equal(1, 数("断肢"));
+        Assert.Equal(1, 生成数("断肢"));
         Assert.Contains("音效 AI_保龄球僵尸_断肢 音量 1", 日志);
 
         Engine.Run(3.5f);
@@ -151,7 +122,7 @@ public class 僵尸测试B : 测试基础
     public void 直升机敢死队小鬼_飞行_瞄准目标开火()
     {
         Data_单位主属性 小鬼 = 场景("AI_直升机敢死队小鬼", 2, 8);
-        Data_单位主属性 植物 = 靶子(2, 0);
+        Data_单位主属性 植物 = 靶("靶子", 2, 0, 阵营: 1, 身高: 2, 宽: 0.8f);
         Spine.Bone 瞄准 = 小鬼.Data_Ske.Skeleton.FindBone("wq");
         Engine.Run(0.5f);
         Assert.Equal(("walk0", 3f, 单位_碰撞类型.飞行), (片段(小鬼), 小鬼.判断_高度, 小鬼.判断_碰撞类型));
@@ -163,11 +134,11 @@ public class 僵尸测试B : 测试基础
         Assert.Equal(("idle0", "attack0"), (片段(小鬼), 片段(小鬼, 1)));
         Assert.Equal(x + 0.4f, 瞄准.X, 3);
         Assert.Equal(0.5f - 3.6f, 瞄准.Y, 3);
-        Assert.Equal(0, 数("BAI_直升机敢死队小鬼子弹"));
+        Assert.Equal(0, 生成数("BAI_直升机敢死队小鬼子弹"));
 
         Engine.Run(0.4f);
-        Assert.Equal(1, 数("BAI_直升机敢死队小鬼子弹"));
-        Data_子弹主属性 弹 = 克隆.Last(g => g.name == "BAI_直升机敢死队小鬼子弹(Clone)").GetComponent<Data_子弹主属性>();
+        Assert.Equal(1, 生成数("BAI_直升机敢死队小鬼子弹"));
+        Data_子弹主属性 弹 = 生成.Last(g => g.name == "BAI_直升机敢死队小鬼子弹(Clone)").GetComponent<Data_子弹主属性>();
         Assert.Equal((2, 2, 15f), (弹.判断_阵营, 弹.判断_行, 弹.攻击_伤害));
         Assert.True(弹.移动_Y速度 < 0);
 
@@ -200,14 +171,14 @@ public class 僵尸测试B : 测试基础
     {
         Data_单位主属性 小鬼 = 场景("AI_直升机敢死队小鬼", 3, 8);
         Engine.Step(帧);
-        打(小鬼, 80, 0, 0, 1);
+        打(小鬼, 80, 0, 0, 1, 伤害_弹药类型.近战);
         Engine.Step(帧);
         Assert.Equal("hp2", 片段(小鬼, 2));
-        打(小鬼, 80, 0, 0, 1);
+        打(小鬼, 80, 0, 0, 1, 伤害_弹药类型.近战);
         Engine.Step(帧);
         Assert.True(小鬼 == null);
-        Assert.Equal(4, 数("断肢"));
-        Assert.All(克隆.Skip(2), g => Assert.Equal(布局.行Y(3), g.GetComponent<Data_断肢主属性>().Y落点));
+        Assert.Equal(4, 生成数("断肢"));
+        Assert.All(生成.Skip(2), g => Assert.Equal(布局.行Y(3), g.GetComponent<Data_断肢主属性>().Y落点));
         Assert.Contains("音效 AI_直升机敢死队小鬼_死亡 音量 1", 日志);
     }
 }

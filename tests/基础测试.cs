@@ -9,14 +9,6 @@ public class 基础测试 : 测试基础
 {
     static T 找<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
-    static Manager_UI管理器 载入战斗()
-    {
-        场景.登记();
-        SceneManager.LoadScene(场景.战斗);
-        Engine.Step(1f / 60);
-        return 找<Manager_UI管理器>();
-    }
-
     // ---------- 主界面 ----------
 
     // 没有存档时 Start 关掉 English，不存设置，也不重载场景
@@ -41,10 +33,10 @@ public class 基础测试 : 测试基础
         场景.登记();
         SceneManager.LoadScene(场景.主界面);
         Manager_主界面UI管理器 旧 = 找<Manager_主界面UI管理器>();
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
 
         旧.UI_选项框_语言_English.isOn = true;
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
 
         Assert.True(旧 == null);
         Manager_主界面UI管理器 新 = 找<Manager_主界面UI管理器>();
@@ -60,10 +52,10 @@ public class 基础测试 : 测试基础
         场景.登记();
         SceneManager.LoadScene(场景.主界面);
         Manager_主界面UI管理器 M = 找<Manager_主界面UI管理器>();
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
 
         M.事件_场景切换(场景.战斗);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
 
         Assert.Equal(场景.战斗, SceneManager.GetActiveScene().name);
         Assert.True(M == null);
@@ -115,7 +107,7 @@ public class 基础测试 : 测试基础
         新.UI_选项框_显示生命值.isOn = false;        // 初始化_UI 之前：不存
         Assert.Equal(1, PlayerPrefs.GetInt("设置_显示生命值", 0));
 
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.True(新.UI_选项框_显示生命值.isOn);
         Assert.False(新.UI_选项框_显示伤害.isOn);
         Assert.True(新.UI_选项框_显示种植.isOn);
@@ -133,11 +125,11 @@ public class 基础测试 : 测试基础
         Assert.False(菜单栏.activeSelf);
 
         UI.事件_开启对话框(菜单栏);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.True(菜单栏.activeInHierarchy);
 
         UI.事件_关闭对话框(菜单栏);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.False(菜单栏.activeInHierarchy);
     }
 
@@ -185,7 +177,7 @@ public class 基础测试 : 测试基础
         Assert.Same(G, Manager_游戏管理器.GetManager);
         Assert.Equal(60, Application.targetFrameRate);
 
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         for (int 行 = 1; 行 <= 6; 行++)
         {
             Assert.Equal(new[] { 单位[行] }, G.单位集_获取(行));
@@ -195,7 +187,7 @@ public class 基础测试 : 测试基础
         Assert.Equal(8, G.Obj总单位集.Count);
 
         foreach (Data_单位主属性 u in 单位) { UnityEngine.Object.Destroy(u.gameObject); }
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         for (int 行 = 1; 行 <= 6; 行++)
         {
             Assert.Empty(G.单位集_获取(行));
@@ -208,14 +200,8 @@ public class 基础测试 : 测试基础
     static Manager_镜头管理器 建镜头()
     {
         Manager_镜头管理器 M = null;
-        Engine.Build(() =>
-        {
-            GameObject 摄像机 = new GameObject("Main Camera") { tag = "MainCamera" };
-            摄像机.transform.position = new Vector3(0, 5, -10);
-            摄像机.AddComponent<Camera>().orthographicSize = 10;     // 视口右下角 x = 17.78，在 17.5 的死区里
-            M = 摄像机.AddComponent<Manager_镜头管理器>();
-        });
-        Engine.Step(1f / 60);
+        Engine.Build(() => M = 建摄像机());     // 视口右下角 x = 17.78，在 17.5 的死区里
+        Engine.Step(帧);
         return M;
     }
 
@@ -233,7 +219,7 @@ public class 基础测试 : 测试基础
         Assert.Equal(位置.x, 偏.x);
         Assert.Equal(位置.z, 偏.z);
 
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         float 剩 = Math.Abs(M.transform.position.y - 位置.y);
         Assert.InRange(剩, 0.01f, 0.29f);
 
@@ -255,7 +241,7 @@ public class 基础测试 : 测试基础
         Assert.Equal(0f, M.transform.position.x);
 
         M.摄像机校正点 = 15f;                            // 右边缘 17.78 > 16：向左
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.Equal(-10f / 60, M.transform.position.x, 4);
         Engine.Run(1f);
         float x = M.transform.position.x;

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -7,14 +6,8 @@ using Xunit;
 /// <summary>Issue 4: the nine bullets from their prefabs against a unit of the other side in their row; 输出 and the unit data rules; severed parts and ashes.</summary>
 public class 战斗测试 : 测试基础
 {
-    const float 帧 = 1f / 60;
-    readonly List<GameObject> 生成 = new List<GameObject>();
-
-    public 战斗测试()
-    {
-        Engine.Build(() => new GameObject("管理器").AddComponent<Manager_游戏管理器>());
-        Engine.Instantiated += 生成.Add;
-    }
+    // 最小场景：游戏管理器
+    public 战斗测试() { 建场景(); }
 
     // 靶子收到的 事件响应_伤害
     class 记录 : MonoBehaviour
@@ -23,21 +16,12 @@ public class 战斗测试 : 测试基础
         void 事件响应_伤害(object[] A) => 收到.Add(A);
     }
 
-    // 靶子：带 Data_单位主属性 与身体碰撞箱的普通单位（身高 2，生命值 100）
+    // 靶子：身高 2、生命值 100、没有碰撞范围，悬空时为低空；记下收到的 事件响应_伤害
     static Data_单位主属性 靶子(int 行, float x, int 阵营, float 高度 = 0)
     {
-        GameObject g = new GameObject("靶子");
-        g.transform.position = new Vector3(x, 布局.行Y(行), 0);
-        g.AddComponent<BoxCollider2D>().size = new Vector2(0.8f, 1);
-        g.AddComponent<记录>();
-        Data_单位主属性 D = g.AddComponent<Data_单位主属性>();
-        D.属性_名字 = "靶子";
-        D.判断_行 = 行;
-        D.判断_阵营 = 阵营;
-        D.判断_身高 = 2;
-        D.判断_高度 = 高度;
-        D.判断_碰撞类型 = 高度 > 0 ? 单位_碰撞类型.低空 : 单位_碰撞类型.地面;
-        D.抗性_生命值 = D.抗性_生命值_上限 = 100;
+        Data_单位主属性 D = 靶("靶子", 行, x, 100, 高度 > 0 ? 单位_碰撞类型.低空 : 单位_碰撞类型.地面, 阵营,
+            身高: 2, 高度: 高度, 宽: 0.8f, 碰撞范围: 0);
+        D.gameObject.AddComponent<记录>();
         return D;
     }
 
@@ -58,15 +42,6 @@ public class 战斗测试 : 测试基础
     }
 
     static object[] 收到(Data_单位主属性 D) => D.GetComponent<记录>().收到.Single();
-
-    static void 打(Data_单位主属性 D, float 伤害, float 破甲比例, float 防具穿透)
-        => 输出.输出_伤害(D.gameObject, null, 伤害, 0, 0, 1, 伤害_属性类型.物理, 伤害_弹药类型.射击, 破甲比例, 防具穿透);
-
-    // 跑帧直到条件成立（最多 3 秒），每帧后可做记录
-    static void 跑到(Func<bool> 条件, Action 每帧 = null)
-    {
-        for (float t = 0; t < 3 && !条件(); t += 帧) { Engine.Step(帧); 每帧?.Invoke(); }
-    }
 
     // ---------- 子弹 ----------
 
@@ -94,7 +69,7 @@ public class 战斗测试 : 测试基础
         目标.判断_体型 = 0.2f;                       // 小个子：必定晕厥
         Data_子弹主属性 子弹 = 发射("BAI_卷心菜投手子弹", 2, -5, 1);
         float 最高 = 0;
-        跑到(() => 子弹 == null, () => { if (子弹 != null) 最高 = Mathf.Max(最高, 子弹.判断_高度); });
+        跑到(() => 子弹 == null, 每帧: () => { if (子弹 != null) 最高 = Mathf.Max(最高, 子弹.判断_高度); });
         Assert.True(最高 > 2.5f);
         Assert.Equal(80f, 目标.抗性_生命值);
         Assert.Equal(伤害_弹药类型.投掷, 收到(目标)[7]);
@@ -123,7 +98,7 @@ public class 战斗测试 : 测试基础
     {
         Data_子弹主属性 子弹 = 发射("BAI_玉米投手子弹", 2, -5, 1);
         float 最高 = 0;
-        跑到(() => 子弹 == null, () => { if (子弹 != null) 最高 = Mathf.Max(最高, 子弹.判断_高度); });
+        跑到(() => 子弹 == null, 每帧: () => { if (子弹 != null) 最高 = Mathf.Max(最高, 子弹.判断_高度); });
         Assert.True(子弹 == null);
         Assert.True(最高 > 2.5f);
         Assert.Contains("音效 BAI_玉米投手子弹_攻击 音量 1", 日志);
@@ -209,14 +184,14 @@ public class 战斗测试 : 测试基础
     {
         Data_单位主属性 D = 靶子(2, 0, 2);
         D.抗性_防具_生命值 = 50;
-        打(D, 20, 0.5f, 0);
+        打(D, 20, 破甲比例: 0.5f);
         Assert.Equal((20f, 100f), (D.抗性_防具_生命值, D.抗性_生命值));
-        打(D, 20, 0, 0.25f);
+        打(D, 20, 防具穿透: 0.25f);
         Assert.Equal((5f, 95f), (D.抗性_防具_生命值, D.抗性_生命值));
-        打(D, 20, 1, 0);                            // 防具只剩 5：对防具 40，溢出 35 按原值 17.5 扣生命值
+        打(D, 20, 破甲比例: 1);                         // 防具只剩 5：对防具 40，溢出 35 按原值 17.5 扣生命值
         Assert.Equal((0f, 77.5f), (D.抗性_防具_生命值, D.抗性_生命值));
         D.状态_脆弱 = 1;
-        打(D, 20, 0, 0);
+        打(D, 20);
         Assert.Equal(47.5f, D.抗性_生命值);
         object[] A = D.GetComponent<记录>().收到.Last();
         Assert.Equal(new object[] { D.gameObject, null, 30f, 0f, 0f, 1f, 伤害_属性类型.物理, 伤害_弹药类型.射击 }, A);
@@ -225,7 +200,7 @@ public class 战斗测试 : 测试基础
     [Fact]
     public void 冰冻_移动减半_到时解除()
     {
-        Data_单位主属性 冻 = 布局.放置("AI_混混僵尸", 1, 8, 2, -1), 常 = 布局.放置("AI_混混僵尸", 5, 8, 2, -1);
+        Data_单位主属性 冻 = 僵尸("AI_混混僵尸", 1, 8), 常 = 僵尸("AI_混混僵尸", 5, 8);
         Engine.Run(0.5f);
         float 冻x = 冻.transform.position.x, 常x = 常.transform.position.x;
         输出.输出_状态(冻, "冰冻", 2);

@@ -7,15 +7,6 @@ public class 战斗界面测试 : 测试基础
 {
     Manager_UI管理器 UI;
 
-    // 载入战斗场景（含预设草坪）
-    void 进入战斗场景()
-    {
-        场景.登记();
-        SceneManager.LoadScene(场景.战斗);
-        Engine.Step(1f / 60);
-        UI = Manager_UI管理器.GetManager;
-    }
-
     // 选卡并开始战斗
     void 开始战斗(params string[] 卡牌名)
     {
@@ -42,9 +33,9 @@ public class 战斗界面测试 : 测试基础
     {
         移到(x, y);
         Input.PressMouseButton(0);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Input.ReleaseMouseButton(0);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         移到(-17, 14);
     }
 
@@ -52,7 +43,7 @@ public class 战斗界面测试 : 测试基础
     [Fact]
     public void 天降阳光落到草坪上_悬停拾取()
     {
-        进入战斗场景();
+        UI = 载入战斗();
         Engine.Run(6.1f);
         Data_阳光 阳光 = Object.FindObjectOfType<Data_阳光>();
         float y = 阳光.transform.position.y;
@@ -63,8 +54,8 @@ public class 战斗界面测试 : 测试基础
         Assert.InRange(阳光.状态_落地Y, 0, 8);
 
         移到(阳光.transform.position.x, 阳光.transform.position.y);
-        Engine.Step(1f / 60);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
+        Engine.Step(帧);
         Assert.True(阳光 == null);
         Assert.Equal(175, UI.属性_阳光);
         Assert.Equal("175", UI.UI_阳光显示.text);
@@ -73,11 +64,11 @@ public class 战斗界面测试 : 测试基础
     [Fact]
     public void 叶绿素悬停拾取()
     {
-        进入战斗场景();
+        UI = 载入战斗();
         GameObject 叶绿素 = Object.Instantiate(预制体.取("物体_叶绿素"), new Vector3(3, 5, 0), Quaternion.identity);
         移到(3.2f, 5.2f);
-        Engine.Step(1f / 60);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
+        Engine.Step(帧);
         Assert.True(叶绿素 == null);
         Assert.Equal(1, UI.属性_叶绿素);
         Assert.Equal("1", UI.UI_叶绿素显示.text);
@@ -86,7 +77,7 @@ public class 战斗界面测试 : 测试基础
     [Fact]
     public void 选卡后开始战斗_被动卡牌生效()
     {
-        进入战斗场景();
+        UI = 载入战斗();
         Assert.Equal(10, UI.UI_选择卡牌框.childCount);
         卡牌("窝瓜").事件_点击();
         卡牌("绿化带").事件_点击();
@@ -97,7 +88,7 @@ public class 战斗界面测试 : 测试基础
 
         Manager_游戏管理器.GetManager.游戏属性_游戏速度 = 0;
         UI.事件_开始战斗();
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.False(UI.UI_选卡界面.gameObject.activeSelf);
         Assert.Equal(1f, Manager_游戏管理器.GetManager.游戏属性_游戏速度);
         Assert.True(UI.被动技能_绿化带);
@@ -109,17 +100,17 @@ public class 战斗界面测试 : 测试基础
     [Fact]
     public void 选中卡牌种在格子上_占用或阳光不够则不种()
     {
-        进入战斗场景();
+        UI = 载入战斗();
         开始战斗("菜问");
         Data_UI_卡牌 菜问 = 卡牌("菜问");
         菜问.事件_点击();
         Assert.Same(菜问, UI.卡牌_选中卡牌);
         Renderer 高亮 = GameObject.FindGameObjectsWithTag("地图格子").Single(o => o.transform.position == new Vector3(5, 4, 0)).GetComponent<Data_地图格子>().图像_高亮;
         移到(5.3f, 4.4f);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.True(高亮.enabled);
         点击(5.3f, 4.4f);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.False(高亮.enabled);
 
         Data_单位主属性 种下 = 单位("菜问").Single(d => d.transform.position.x == 5);
@@ -149,7 +140,7 @@ public class 战斗界面测试 : 测试基础
     [Fact]
     public void 冷却中的卡牌选不中_暂停时不冷却()
     {
-        进入战斗场景();
+        UI = 载入战斗();
         开始战斗("菜问");
         UI.属性_阳光 = 1000;
         卡牌("菜问").事件_点击();
@@ -167,7 +158,7 @@ public class 战斗界面测试 : 测试基础
     [Fact]
     public void 沙盒放置_另一阵营朝左_输入生命值()
     {
-        进入战斗场景();
+        UI = 载入战斗();
         UI.沙盒_沙盒模式 = true;
         UI.沙盒_选项框_阵营2.isOn = true;
         UI.沙盒_选项框_方向左.isOn = true;
@@ -175,7 +166,7 @@ public class 战斗界面测试 : 测试基础
         开始战斗("菜问");
         卡牌("菜问").事件_点击();
         点击(7, 2);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
 
         Data_单位主属性 放下 = 单位("菜问").Single(d => d.transform.position.x == 7);
         Assert.False(UI.沙盒_选项框_阵营1.isOn);
@@ -189,28 +180,28 @@ public class 战斗界面测试 : 测试基础
     [Fact]
     public void 加速暂停与菜单()
     {
-        进入战斗场景();
+        UI = 载入战斗();
         开始战斗();
         Manager_游戏管理器 G = Manager_游戏管理器.GetManager;
         UI.选项_加速.事件_点击();
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.Equal(2f, G.游戏属性_游戏速度);
         UI.选项_暂停.事件_点击();
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.Equal(0f, G.游戏属性_游戏速度);
         UI.选项_暂停.事件_点击();
         UI.选项_菜单.事件_点击();
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.Equal(0f, G.游戏属性_游戏速度);
 
         // 菜单打开时悬停不拾取
         GameObject 叶绿素 = Object.Instantiate(预制体.取("物体_叶绿素"), new Vector3(3, 5, 0), Quaternion.identity);
         移到(3, 5);
-        Engine.Step(1f / 60);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
+        Engine.Step(帧);
         Assert.True(叶绿素 != null);
         UI.选项_菜单.事件_点击();
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.Equal(2f, G.游戏属性_游戏速度);
         Assert.True(叶绿素 == null);
     }
@@ -218,7 +209,7 @@ public class 战斗界面测试 : 测试基础
     [Fact]
     public void 瞄准黄油大炮_松手在格子上开炮_草坪外不开()
     {
-        进入战斗场景();
+        UI = 载入战斗();
         开始战斗();
         AI_黄油大炮 大炮 = Object.FindObjectOfType<AI_黄油大炮>();
         Engine.Run(1.5f);
@@ -227,28 +218,28 @@ public class 战斗界面测试 : 测试基础
         // 草坪外松手：瞄准器消失，不开炮
         移到(-9, 5);
         Input.PressMouseButton(0);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Data_瞄准器 瞄准器 = Object.FindObjectOfType<Data_瞄准器>();
         移到(0, 13);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.Equal(new Vector3(0, 13, 0), 瞄准器.transform.position);
         Assert.False(瞄准器.图像_格子瞄准器.enabled);
         Input.ReleaseMouseButton(0);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.True(瞄准器 == null);
         Assert.Equal("idle", 大炮.Data_主属性.动画_当前动画);
 
         // 格子上松手：向格子中心开炮
         移到(-9, 5);
         Input.PressMouseButton(0);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         瞄准器 = Object.FindObjectOfType<Data_瞄准器>();
         移到(3.5f, 6.4f);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.True(瞄准器.图像_格子瞄准器.enabled);
         Assert.Equal(new Vector3(3, 6, 0), 瞄准器.图像_格子瞄准器.transform.position);
         Input.ReleaseMouseButton(0);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.True(瞄准器 == null);
         Assert.Equal("attack", 大炮.Data_主属性.动画_当前动画);
         Assert.Equal(new Vector3(3, 6, 0), 大炮.位置_攻击位置);
@@ -257,7 +248,7 @@ public class 战斗界面测试 : 测试基础
     [Fact]
     public void 剑竹技能_间隔满才释放()
     {
-        进入战斗场景();
+        UI = 载入战斗();
         开始战斗();
         AI_剑竹 剑竹 = Object.FindObjectOfType<AI_剑竹>();
         Engine.Run(1.5f);
@@ -267,7 +258,7 @@ public class 战斗界面测试 : 测试基础
         Engine.Run(剑竹.技能_间隔上限 - 剑竹.技能_间隔 + 0.1f);
         点击(-7, 9);
         Assert.Equal("spell", 剑竹.Data_主属性.动画_当前动画);
-        Assert.Equal("spell0", 剑竹.Data_主属性.Data_Ske.AnimationState.GetCurrent(0).Animation);
+        Assert.Equal("spell0", 片段(剑竹.Data_主属性));
         Assert.True(剑竹.技能_间隔 < 0.1f);
         Engine.Run(1.3f);
         Assert.Equal("idle", 剑竹.Data_主属性.动画_当前动画);
@@ -276,9 +267,9 @@ public class 战斗界面测试 : 测试基础
     [Fact]
     public void 返回主菜单()
     {
-        进入战斗场景();
+        UI = 载入战斗();
         UI.事件_返回主菜单();
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.Equal(场景.主界面, SceneManager.GetActiveScene().name);
         Assert.NotNull(Object.FindObjectOfType<Manager_主界面UI管理器>());
         Assert.Null(Object.FindObjectOfType<Manager_UI管理器>());

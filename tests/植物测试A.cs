@@ -6,53 +6,12 @@ using Xunit;
 /// <summary>窝瓜、菜问、巨剑芹、鬼针草：从预制体放上草坪，对着本行另一阵营的靶子跑帧。</summary>
 public class 植物测试A : 测试基础
 {
-    // 最小的战斗场景：摄像机（镜头管理器）、游戏管理器、UI管理器
-    static void 场景(bool 晋升 = false)
-    {
-        Engine.Build(() =>
-        {
-            GameObject 摄像机 = new GameObject("Main Camera") { tag = "MainCamera" };
-            摄像机.transform.position = new Vector3(0, 5, -10);
-            摄像机.AddComponent<Camera>().orthographicSize = 10;
-            摄像机.AddComponent<Manager_镜头管理器>();
-            new GameObject("游戏管理器").AddComponent<Manager_游戏管理器>();
-            Manager_UI管理器 UI = new GameObject("UI管理器").AddComponent<Manager_UI管理器>();
-            UI.天降阳光_时间上限 = float.MaxValue;
-            UI.被动技能_晋升 = 晋升;
-        });
-    }
-
-    // 靶子：阵营 2 的单位数据加身体碰撞箱
-    static Data_单位主属性 靶(string 名字, int 行, float x, float 生命值 = 1000, 单位_碰撞类型 类型 = 单位_碰撞类型.地面)
-    {
-        GameObject g = new GameObject(名字);
-        g.transform.position = new Vector3(x, 布局.行Y(行), 0);
-        g.AddComponent<BoxCollider2D>();
-        Data_单位主属性 d = g.AddComponent<Data_单位主属性>();
-        d.属性_名字 = 名字;
-        d.判断_行 = 行;
-        d.判断_阵营 = 2;
-        d.抗性_生命值 = d.抗性_生命值_上限 = 生命值;
-        d.判断_碰撞范围 = 0.4f;
-        d.判断_碰撞类型 = 类型;
-        return d;
-    }
-
-    // 从右边来的僵尸打一下（方向 -1 推向左）
-    static void 打(Data_单位主属性 目标, float 伤害, float 力度, float 方向 = -1)
-        => 输出.输出_伤害(目标.gameObject, null, 伤害, 力度, 0.5f, 方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, 0, 0);
-
     bool 被打(string 名字) => 日志.Any(l => l.StartsWith("伤害 " + 名字 + " "));
-
-    static void 跑到(System.Func<bool> 条件, float 最多秒数)
-    {
-        for (float t = 0; t < 最多秒数 && !条件(); t += 1f / 60) Engine.Step(1f / 60);
-    }
 
     [Fact]
     public void 窝瓜_跳上最近的地面目标_落地砸伤并晕厥范围内_震屏_死亡片段后消失()
     {
-        场景();
+        建场景(摄像机: true, UI: true);
         Data_单位主属性 窝瓜 = 布局.放置("AI_窝瓜", 5, 1, 1, 1);
         Data_单位主属性 旁 = 靶("旁", 5, 3.7f);                     // 也够得着，但远些：砸击时在落点范围内
         Data_单位主属性 近 = 靶("近", 5, 3.2f);
@@ -77,7 +36,7 @@ public class 植物测试A : 测试基础
     [Fact]
     public void 窝瓜_没有生命值也没有目标_原地跳起落下后消失()
     {
-        场景();
+        建场景(摄像机: true, UI: true);
         Data_单位主属性 窝瓜 = 布局.放置("AI_窝瓜", 5, 1, 1, 1);
         Engine.Run(1.5f);
         窝瓜.抗性_生命值 = 0;
@@ -92,7 +51,7 @@ public class 植物测试A : 测试基础
     [Fact]
     public void 菜问_打最近的目标_残血上勾拳打飞_被打有轻重硬直与击退_死亡()
     {
-        场景();
+        建场景(摄像机: true, UI: true);
         Data_单位主属性 菜问 = 布局.放置("AI_菜问", 1, -1, 1, 1);
         靶("远", 1, 0.8f, 60);
         Data_单位主属性 近 = 靶("近", 1, 0.2f, 60);
@@ -104,17 +63,17 @@ public class 植物测试A : 测试基础
 
         // 从右边来的一击：力度过抗性为轻硬直，过两倍为重硬直，都被推向左并面向来者
         float x = 菜问.transform.position.x;
-        打(菜问, 10, 30);
+        打(菜问, 10, 30, 0.5f, -1, 伤害_弹药类型.近战);
         Assert.Equal("hit", 菜问.动画_当前动画);
         Assert.Equal(x - 1, 菜问.transform.position.x, 3);
         Engine.Run(1);
         Assert.NotEqual("hit", 菜问.动画_当前动画);
-        打(菜问, 10, 50);
+        打(菜问, 10, 50, 0.5f, -1, 伤害_弹药类型.近战);
         Assert.Equal("bhit", 菜问.动画_当前动画);
         Assert.Equal(x - 3, 菜问.transform.position.x, 3);
         Assert.Equal(1, 菜问.移动_当前方向);
 
-        打(菜问, 1000, 0);
+        打(菜问, 1000, 0, 0.5f, -1, 伤害_弹药类型.近战);
         Engine.Run(2);
         Assert.True(菜问 == null);
     }
@@ -122,7 +81,7 @@ public class 植物测试A : 测试基础
     [Fact]
     public void 巨剑芹_轻斩斩击与重劈打前方_回身扫后方_被打硬直_死亡()
     {
-        场景();
+        建场景(摄像机: true, UI: true);
         Data_单位主属性 巨剑芹 = 布局.放置("AI_巨剑芹", 2, -1, 1, 1);
         Data_单位主属性 前 = 靶("前", 2, 0.5f);
         Data_单位主属性 远 = 靶("远", 2, 2.5f);                      // 只在重劈的两倍距离里
@@ -139,14 +98,14 @@ public class 植物测试A : 测试基础
 
         // 轻硬直结束后攻击间隔补到只差 1 秒
         巨剑芹.攻击_间隔 = 0;
-        打(巨剑芹, 10, 100);
+        打(巨剑芹, 10, 100, 0.5f, -1, 伤害_弹药类型.近战);
         Assert.Equal("hit", 巨剑芹.动画_当前动画);
         Engine.Run(0.6f);
         Assert.True(巨剑芹.攻击_间隔 >= 2);
-        打(巨剑芹, 10, 150);
+        打(巨剑芹, 10, 150, 0.5f, -1, 伤害_弹药类型.近战);
         Assert.Equal("bhit", 巨剑芹.动画_当前动画);
 
-        打(巨剑芹, 1000, 0);
+        打(巨剑芹, 1000, 0, 0.5f, -1, 伤害_弹药类型.近战);
         Engine.Run(2);
         Assert.True(巨剑芹 == null);
     }
@@ -154,7 +113,7 @@ public class 植物测试A : 测试基础
     [Fact]
     public void 鬼针草_只朝前方本行的飞行与低空敌人射针()
     {
-        场景();
+        建场景(摄像机: true, UI: true);
         List<Data_子弹主属性> 子弹 = new List<Data_子弹主属性>();
         Engine.Instantiated += g => { if (g.GetComponent<Data_子弹主属性>() != null) 子弹.Add(g.GetComponent<Data_子弹主属性>()); };
         Data_单位主属性 鬼针草 = 布局.放置("AI_鬼针草", 2, -7, 1, 1);
@@ -181,19 +140,19 @@ public class 植物测试A : 测试基础
     [Fact]
     public void 鬼针草_晋升提高经验获取()
     {
-        场景(晋升: true);
+        建场景(摄像机: true, UI: true, 晋升: true);
         Data_单位主属性 鬼针草 = 布局.放置("AI_鬼针草", 2, -7, 1, 1);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.Equal(1.3f, 鬼针草.经验_经验获取, 3);
     }
 
     [Fact]
     public void 鬼针草_轻硬直面向来者_恢复后重新面向本行()
     {
-        场景();
+        建场景(摄像机: true, UI: true);
         Data_单位主属性 鬼针草 = 布局.放置("AI_鬼针草", 2, -7, 1, 1);
         Engine.Run(1);
-        打(鬼针草, 10, 30, 1);                                         // 身后来的一击
+        打(鬼针草, 10, 30, 0.5f, 1, 伤害_弹药类型.近战);         // 身后来的一击
         Assert.Equal("hit", 鬼针草.动画_当前动画);
         Assert.Equal(-1, 鬼针草.移动_当前方向);
         Engine.Run(1);

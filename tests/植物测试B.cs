@@ -5,47 +5,13 @@ using Xunit;
 /// <summary>大嘴花、三头大嘴花、黄油大炮、割草机与四件装备：从预制体放上草坪，对着另一阵营的靶子跑帧。</summary>
 public class 植物测试B : 测试基础
 {
-    // 最小场景：游戏管理器与 UI 管理器（只为 GetManager，不运行）
-    static void 场景()
-    {
-        Manager_UI管理器 UI = null;
-        Engine.Build(() =>
-        {
-            new GameObject("游戏管理器").AddComponent<Manager_游戏管理器>();
-            UI = new GameObject("UI管理器").AddComponent<Manager_UI管理器>();
-        });
-        UI.enabled = false;
-    }
-
-    // 靶子：地面单位的数据加身体碰撞箱
-    static Data_单位主属性 靶(int 行, float x, float 体型 = 2, int 阵营 = 2)
-    {
-        GameObject g = new GameObject("靶");
-        g.transform.position = new Vector3(x, 布局.行Y(行), 0);
-        g.AddComponent<BoxCollider2D>();
-        Data_单位主属性 d = g.AddComponent<Data_单位主属性>();
-        d.属性_名字 = "靶";
-        d.判断_行 = 行; d.判断_阵营 = 阵营; d.判断_体型 = 体型;
-        d.抗性_生命值 = d.抗性_生命值_上限 = 1000;
-        d.判断_碰撞范围 = 0.4f;
-        return d;
-    }
-
-    // 跑帧直到条件成立，返回用去的秒数
-    static float 跑到(System.Func<bool> 条件, float 最多秒数)
-    {
-        float t = 0;
-        for (; t < 最多秒数 && !条件(); t += 1f / 60) Engine.Step(1f / 60);
-        return t;
-    }
-
     [Fact]
     public void 大嘴花_吞下小目标按体型咀嚼后计一次消化_咬伤大目标()
     {
-        场景();
+        建场景(UI: true, UI运行: false);
         Data_单位主属性 花 = 布局.放置("AI_大嘴花", 4, 布局.列X(4), 1, 1);
         AI_大嘴花 AI = 花.GetComponent<AI_大嘴花>();
-        Data_单位主属性 小 = 靶(4, 布局.列X(4) + 1.5f, 0.8f);
+        Data_单位主属性 小 = 靶("靶", 4, 布局.列X(4) + 1.5f, 体型: 0.8f);
 
         跑到(() => 小.状态_被吞噬, 4);
         Assert.True(小.状态_被吞噬);
@@ -57,7 +23,7 @@ public class 植物测试B : 测试基础
         跑到(() => 花.动画_当前动画 == "idle", 2);
         Assert.Equal("idle", 花.动画_当前动画);
 
-        Data_单位主属性 大 = 靶(4, 布局.列X(4) + 1.5f, 5);
+        Data_单位主属性 大 = 靶("靶", 4, 布局.列X(4) + 1.5f, 体型: 5);
         跑到(() => 大.抗性_生命值 < 1000, 3);
         Assert.Equal(960, 大.抗性_生命值);
         Assert.False(大.状态_被吞噬);
@@ -69,13 +35,13 @@ public class 植物测试B : 测试基础
     [Fact]
     public void 三头大嘴花_上下两行各吞一个_本行咬伤大目标()
     {
-        场景();
+        建场景(UI: true, UI运行: false);
         Data_单位主属性 花 = 布局.放置("AI_三头大嘴花", 3, 布局.列X(4), 1, 1);
         AI_三头大嘴花 AI = 花.GetComponent<AI_三头大嘴花>();
-        Data_单位主属性 上 = 靶(2, 布局.列X(4) + 1.5f);
-        Data_单位主属性 中 = 靶(3, 布局.列X(4) + 1.5f, 5);
-        Data_单位主属性 下 = 靶(4, 布局.列X(4) + 1.5f);
-        Data_单位主属性 远 = 靶(2, 布局.列X(4) + 4);
+        Data_单位主属性 上 = 靶("靶", 2, 布局.列X(4) + 1.5f, 体型: 2);
+        Data_单位主属性 中 = 靶("靶", 3, 布局.列X(4) + 1.5f, 体型: 5);
+        Data_单位主属性 下 = 靶("靶", 4, 布局.列X(4) + 1.5f, 体型: 2);
+        Data_单位主属性 远 = 靶("靶", 2, 布局.列X(4) + 4, 体型: 2);
 
         跑到(() => 上.状态_被吞噬 && 下.状态_被吞噬 && 中.抗性_生命值 < 1000, 4);
         Assert.True(上.状态_被吞噬 && 上.抗性_生命值 == 0);
@@ -93,7 +59,7 @@ public class 植物测试B : 测试基础
     [Fact]
     public void 黄油大炮_炮击打出瞄准该点的炮弹_冷却满后填装回到待机()
     {
-        场景();
+        建场景(UI: true, UI运行: false);
         Data_单位主属性 炮 = 布局.放置("AI_黄油大炮", 3, 布局.列X(0), 1, 1);
         AI_黄油大炮 AI = 炮.GetComponent<AI_黄油大炮>();
         跑到(() => 炮.动画_当前动画 == "idle", 2);
@@ -128,22 +94,22 @@ public class 植物测试B : 测试基础
     [Fact]
     public void 割草机_敌人碰到才启动_开过整行_压死非Boss敌人()
     {
-        场景();
+        建场景(UI: true, UI运行: false);
         GameObject 机 = Object.Instantiate(预制体.取("AI_割草机"), new Vector3(布局.割草机X, 布局.行Y(2), 0), Quaternion.identity);
         战斗界面.设置割草机(机, 2);
         AI_割草机 AI = 机.GetComponent<AI_割草机>();
-        Data_单位主属性 来 = 靶(2, -6);
-        Data_单位主属性 植物 = 靶(2, -3, 2, 1);
-        Data_单位主属性 后 = 靶(2, 2);
-        Data_单位主属性 Boss = 靶(2, 4);
+        Data_单位主属性 来 = 靶("靶", 2, -6, 体型: 2);
+        Data_单位主属性 植物 = 靶("靶", 2, -3, 阵营: 1, 体型: 2);
+        Data_单位主属性 后 = 靶("靶", 2, 2, 体型: 2);
+        Data_单位主属性 Boss = 靶("靶", 2, 4, 体型: 2);
         Boss.判断_标签_Boss = true;
-        Data_单位主属性 邻行 = 靶(3, -6);
+        Data_单位主属性 邻行 = 靶("靶", 3, -6, 体型: 2);
 
         Engine.Run(1);
         Assert.False(AI.状态_启动);
         Assert.Equal(布局.割草机X, 机.transform.position.x);
         来.transform.position = new Vector3(-10.5f, 布局.行Y(2), 0);   // 走到割草机上
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
         Assert.True(AI.状态_启动);
         Assert.Equal(0, 来.抗性_生命值);
 
@@ -158,12 +124,12 @@ public class 植物测试B : 测试基础
     [Fact]
     public void 装备_装上时单位带标记_移除后清除_没装的没有()
     {
-        场景();
+        建场景(UI: true, UI运行: false);
         Data_单位主属性 花 = 布局.放置("AI_大嘴花", 1, 布局.列X(2), 1, 1);
         Data_单位主属性 旁 = 布局.放置("AI_大嘴花", 2, 布局.列X(2), 1, 1);
         预制体.装上(花, "AI_插花", "AI_坚果壳", "AI_锯齿叶", "AI_绿叶印记");
         GameObject 空装备 = Object.Instantiate(预制体.取("AI_插花"), Vector3.zero, Quaternion.identity);
-        Engine.Step(1f / 60);
+        Engine.Step(帧);
 
         Assert.True(花.标签_花朵 && 花.装备_坚果壳 && 花.装备_锯齿叶 && 花.装备_绿叶印记);
         Assert.False(旁.标签_花朵 || 旁.装备_坚果壳 || 旁.装备_锯齿叶 || 旁.装备_绿叶印记);
