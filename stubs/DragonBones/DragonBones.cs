@@ -11,7 +11,6 @@ namespace DragonBones
     public class EventObject
     {
         public const string FRAME_EVENT = "frameEvent";
-        public string type;
         public string name;
     }
 
@@ -56,7 +55,7 @@ namespace DragonBones
             {
                 if (animation.播放 != p) break;
                 if (监听.TryGetValue(EventObject.FRAME_EVENT, out var l))
-                    foreach (var h in l.ToArray()) h(EventObject.FRAME_EVENT, new EventObject { type = EventObject.FRAME_EVENT, name = name });
+                    foreach (var h in l.ToArray()) h(EventObject.FRAME_EVENT, new EventObject { name = name });
             }
         }
     }

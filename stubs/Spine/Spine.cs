@@ -17,7 +17,6 @@ namespace Spine
         internal ClipPlayer 播放;
         public string Animation => 播放.clip.name;
         public float MixDuration;
-        public float TrackTime => 播放.time;
     }
 
     public class AnimationState

@@ -31,7 +31,7 @@ namespace UnityEngine
         {
             所有物体.Clear(); 所有组件.Clear(); 定时器.Clear(); 待销毁.Clear(); 接触.Clear();
             Instantiated = null; Destroyed = null;
-            Time.time = 0; Time.deltaTime = 0; Time.frameCount = 0;
+            Time.time = 0; Time.deltaTime = 0;
             Input.Reset();
             SceneManager.Reset();
             Resources.Reset();
@@ -65,7 +65,6 @@ namespace UnityEngine
             帧中 = true;
             Time.deltaTime = dt;
             Time.time += dt;
-            Time.frameCount++;
             foreach (var m in 运行中())
                 if (!m.已开始) { m.已开始 = true; 调用(m, "Start", null, false); }
             foreach (var m in 运行中()) if (m.已开始) 调用(m, "FixedUpdate", null, false);
@@ -239,7 +238,6 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float time;
-        public static int frameCount;
     }
 
     public static class Application

@@ -76,9 +76,8 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f)
             => 表().TryGetValue(key, out var v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var f) ? f : defaultValue;
         public static void SetInt(string key, int value) => 存(key, value.ToString());
-        public static void SetFloat(string key, float value) => 存(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
         public static bool HasKey(string key) => 表().ContainsKey(key);
-        public static void DeleteAll() { 表().Clear(); if (File.Exists(path)) File.Delete(path); }
+        public static void SetFloat(string key, float value) => 存(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
     }
 
     /// <summary>What the start registers under a name stands in for the project's Resources folder.</summary>
@@ -96,7 +95,7 @@ namespace UnityEngine
         public int sortingOrder;
     }
     public class MeshRenderer : Renderer { }
-    public class SpriteRenderer : Renderer { public Sprite sprite; }
+    public class SpriteRenderer : Renderer { }
 
     public class Sprite : Object { public Sprite(string name = "Sprite") { this.name = name; } }
 

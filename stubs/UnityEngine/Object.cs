@@ -17,7 +17,6 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object o) => o is Object other ? this == other : o is null && 已销毁;
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => name;
@@ -101,7 +100,6 @@ namespace UnityEngine
         [SerializeField] bool m_Enabled = true;
         public bool enabled { get => m_Enabled; set { if (m_Enabled && !value) 关闭时(); m_Enabled = value; } }
         internal virtual void 关闭时() { }
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -110,7 +108,6 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
             => Engine.定时器.Add(new Engine.定时 { 脚本 = this, 方法 = methodName, 下次 = Time.time + time, 间隔 = repeatRate });
-        public void CancelInvoke() => Engine.定时器.RemoveAll(t => t.脚本 == this);
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
     }
 

@@ -8,7 +8,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset;
-        public bool isTrigger = true;
         internal virtual bool 取范围(out Vector2 min, out Vector2 max) { min = max = default; return false; }
         // Switched off, it leaves its contacts: switched on again, they start anew.
         internal override void 关闭时() => Engine.当前接触.RemoveWhere(k => k.Item1 == this || k.Item2 == this);

@@ -62,7 +62,6 @@ namespace UnityEngine
 
         public Vector3 up
         {
-            get => 转(Vector3.up, 世界角度);
             set
             {
                 float 角 = (float)(Math.Atan2(-value.x, value.y) * 180.0 / Math.PI);

@@ -22,10 +22,7 @@ namespace UnityEngine.UI
         public int fontSize = 14;
     }
 
-    public class Image : Behaviour
-    {
-        public Sprite sprite;
-    }
+    public class Image : Behaviour { }
 
     public class InputField : Behaviour
     {
