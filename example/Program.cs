@@ -48,5 +48,6 @@ public static class Program
         return 0;
     }
 
-    static Data_单位主属性[] 现存单位() => GameObject.FindGameObjectsWithTag("单位").Select(o => o.GetComponent<Data_单位主属性>()).Where(d => d != null).ToArray();
+    static Data_单位主属性[] 现存单位() => GameObject.FindGameObjectsWithTag("单位").Concat(GameObject.FindGameObjectsWithTag("僵尸鸽子"))
+        .Select(o => o.GetComponent<Data_单位主属性>()).Where(d => d != null).ToArray();
 }

@@ -183,7 +183,7 @@ public class AI_直升机敢死队小鬼 : MonoBehaviour {
 
         //------------------
 
-        if (Data_主属性.状态_晕厥 > 0) {
+        if (Data_主属性.状态_短路 > 0) {
 
             if (Data_主属性.动画_当前动画 != "death" && Data_主属性.动画_当前动画 != "hit" && Data_主属性.动画_当前动画 != "bhit") {
 

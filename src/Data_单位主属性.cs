@@ -86,6 +86,7 @@ public class Data_单位主属性 : MonoBehaviour
     public float 状态_附加_攻击伤害;                 // 附加攻击伤害
     public float 状态_附加_破甲比例;                 // 附加破甲比例
     public float 状态_晕厥;                          // 晕厥时间
+    public float 状态_短路;                          // 短路时间
     public float 状态_冰冻;                          // 冰冻时间
     public float 状态_脆弱;                          // 脆弱时间（受到的伤害增加）
     public float 状态_Buff_叶绿素;                   // 叶绿素Buff
@@ -140,6 +141,7 @@ public class Data_单位主属性 : MonoBehaviour
     {
         float 时间 = Time.deltaTime * (Manager_游戏管理器.GetManager != null ? Manager_游戏管理器.GetManager.游戏属性_游戏速度 : 1f);
         状态_晕厥 = Mathf.Max(0, 状态_晕厥 - 时间);
+        状态_短路 = Mathf.Max(0, 状态_短路 - 时间);
         状态_冰冻 = Mathf.Max(0, 状态_冰冻 - 时间);
         状态_脆弱 = Mathf.Max(0, 状态_脆弱 - 时间);
         状态_全局动画 = 状态_冰冻 > 0 ? 0.5f : 1f;

@@ -162,18 +162,25 @@ public class 战斗测试 : 测试基础
         Assert.Equal(伤害_属性类型.能量, 收到(目标)[6]);
     }
 
+    // 面包屑落在目标点，在那里留下本行的鸽子，鸽子啄本行的植物；场上已有 60 只鸽子时不再生成
     [Fact]
-    public void 养鸽僵尸面包屑_落在目标点_在那里生成僵尸鸽子()
+    public void 养鸽僵尸面包屑_落在目标点_留下的鸽子啄本行植物_鸽子有上限()
     {
+        Data_单位主属性 植物 = 靶子(2, 1, 1);
         Data_子弹主属性 子弹 = 发射("BAI_养鸽僵尸面包屑", 2, 4, 2);
         子弹.移动_目标点 = new Vector2(2, 布局.行Y(2));
         跑到(() => 生成.Any(g => g.name == "AI_僵尸鸽子(Clone)"));
-        GameObject 鸽子 = 生成.Single(g => g.name == "AI_僵尸鸽子(Clone)");
+        Data_单位主属性 鸽子 = 生成.Single(g => g.name == "AI_僵尸鸽子(Clone)").GetComponent<Data_单位主属性>();
         Assert.Equal(new Vector3(2, 布局.行Y(2), 0), 鸽子.transform.position);
-        Assert.Equal(new Vector3(2, 布局.行Y(2), 0), 子弹.transform.position);
-        Assert.Equal(2, 鸽子.GetComponent<Data_单位主属性>().判断_阵营);
-        跑到(() => 子弹 == null);
+        Assert.Equal((2, 2), (鸽子.判断_阵营, 鸽子.判断_行));
+        跑到(() => 植物.抗性_生命值 < 100, 8);
         Assert.True(子弹 == null);
+        Assert.Contains("伤害 靶子 ← AI_僵尸鸽子(Clone) 10 生命值 90 防具 0", 日志);
+
+        for (int i = 1; i < 60; i++) UnityEngine.Object.Instantiate(预制体.取("AI_僵尸鸽子"), new Vector3(8, 布局.行Y(5), 0), Quaternion.identity);
+        发射("BAI_养鸽僵尸面包屑", 3, 4, 2).移动_目标点 = new Vector2(2, 布局.行Y(3));
+        Engine.Run(2);
+        Assert.Equal(60, 生成数("AI_僵尸鸽子"));
     }
 
     // ---------- 规则 ----------

@@ -110,31 +110,28 @@ public class 植物测试A : 测试基础
         Assert.True(巨剑芹 == null);
     }
 
+    // 只朝前方本行的飞行与低空敌人射针；针飞过本行的地面单位，打中飞来的鸽子，再打中低空的敌人
     [Fact]
-    public void 鬼针草_只朝前方本行的飞行与低空敌人射针()
+    public void 鬼针草_朝前方本行的飞行与低空敌人射针_针越过地面单位打中它们()
     {
         建场景(摄像机: true, UI: true);
-        List<Data_子弹主属性> 子弹 = new List<Data_子弹主属性>();
-        Engine.Instantiated += g => { if (g.GetComponent<Data_子弹主属性>() != null) 子弹.Add(g.GetComponent<Data_子弹主属性>()); };
-        Data_单位主属性 鬼针草 = 布局.放置("AI_鬼针草", 2, -7, 1, 1);
+        布局.放置("AI_鬼针草", 2, -7, 1, 1);
         靶("地面", 2, 0);
         靶("身后", 2, -9, 1000, 单位_碰撞类型.飞行);
         靶("别行", 3, 0, 1000, 单位_碰撞类型.飞行);
         Engine.Run(3);
-        Assert.Empty(子弹);
+        Assert.Equal(0, 生成数("鬼针草子弹"));
 
-        Data_单位主属性 飞 = 靶("飞", 2, 5, 1000, 单位_碰撞类型.飞行);
-        Engine.Run(1);
-        Data_子弹主属性 针 = Assert.Single(子弹);
-        Assert.Equal(new Vector3(-6.25f, 布局.行Y(2), 0), 针.transform.position);
-        Assert.True(针.判断_阵营 == 1 && 针.判断_行 == 2 && 针.判断_主人 == 鬼针草 && 针.攻击_伤害 == 20);
-        Assert.Equal(new Vector2(1, 0), 针.移动_移动方向);
+        Data_单位主属性 鸽 = 僵尸("AI_僵尸鸽子", 2, 5);
+        跑到(() => 鸽.抗性_生命值 < 90, 3);
+        Assert.Contains("伤害 僵尸鸽子 ← 鬼针草子弹(Clone) 20 生命值 70 防具 0", 日志);
+        Assert.Contains("音效 鬼针草子弹_攻击 音量 1", 日志);
 
-        飞.抗性_生命值 = 0;
+        鸽.抗性_生命值 = 0;
         Data_单位主属性 低 = 靶("低", 2, 3, 1000, 单位_碰撞类型.低空);
-        Engine.Run(2);
-        Assert.Equal(2, 子弹.Count);
-        Assert.Equal(低, 鬼针草.判断_当前目标);
+        跑到(() => 被打("低"), 3);
+        Assert.Equal(980, 低.抗性_生命值);
+        Assert.False(被打("地面") || 被打("身后") || 被打("别行"));
     }
 
     [Fact]

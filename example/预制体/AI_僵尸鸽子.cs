@@ -3,8 +3,10 @@ using UnityEngine;
 
 public static partial class 预制体
 {
-    // 僵尸鸽子：在 2.5 高处飞行，遇到目标落地啄击；翅膀声在飞行片段中
-    static GameObject 建造_AI_僵尸鸽子() => 单位<AI_僵尸鸽子>("AI_僵尸鸽子",
+    // 僵尸鸽子：在 2.5 高处飞行，遇到目标落地啄击；翅膀声在飞行片段中。标签为 "僵尸鸽子"（面包屑按它数鸽子）
+    static GameObject 建造_AI_僵尸鸽子()
+    {
+        GameObject 鸽子 = 单位<AI_僵尸鸽子>("AI_僵尸鸽子",
         骨骼().Add("fly0", 0.5f, true, "CB", 0.25f)
               .Add("idle0", 1f, true)
               .Add("attack0", 0.8f, false, "ATTACK", 0.4f, "ATTACK_END", 0.8f)
@@ -28,4 +30,7 @@ public static partial class 预制体
             D.判断_碰撞类型 = 单位_碰撞类型.飞行;
         },
         ("物体_死亡", "断肢"), ("物体_灰烬死亡", "灰烬死亡"), ("物体_电击死亡", "电击死亡"));
+        鸽子.tag = "僵尸鸽子";
+        return 鸽子;
+    }
 }

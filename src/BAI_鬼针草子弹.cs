@@ -1,0 +1,82 @@
+using System.Collections.Generic;
+using DragonBones;
+using UnityEngine;
+
+/*
+鬼针草子弹，直线飞行的针，只打本行飞行与低空的敌人
+*/
+public class BAI_鬼针草子弹 : MonoBehaviour
+{
+    [Header("组件")]
+    public Data_子弹主属性 Data_主属性;
+
+    [Header("音效")]
+    public List<AudioClip> 音效_攻击 = new List<AudioClip>();
+
+    //生命周期
+
+    void Start()
+    {
+        Data_主属性.Data_Arm.animation.Play("zd_stand", -1);
+        FixedUpdate();
+        Data_主属性.Data_Arm.AddEventListener("frameEvent", 响应_事件响应);
+    }
+    void FixedUpdate()
+    {
+        // 模型位置
+        Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, Data_主属性.判断_高度);
+        // 飞行
+        if (Data_主属性.抗性_生命值 > 0)
+        {
+            transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度, Space.World);
+        }
+        // 碰撞箱修正：覆盖上一帧到这一帧飞过的距离
+        float b = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置) * 2;
+        Data_主属性.Data_Col.size = new Vector2(b + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
+        Data_主属性.Data_Col.offset = new Vector2(-b / 2, Data_主属性.Data_Col.offset.y);
+        Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
+        // 命中后播放死亡
+        if (Data_主属性.抗性_生命值 <= 0 && Data_主属性.状态_命中 == false)
+        {
+            Data_主属性.状态_命中 = true;
+            Data_主属性.Data_Arm.animation.Play("zd_death", -1);
+        }
+    }
+    private void OnTriggerEnter2D(Collider2D collision)
+    {
+        if (Data_主属性.抗性_生命值 > 0)
+        {
+            Data_单位主属性 data = collision.GetComponent<Data_单位主属性>();
+            if (data != null && 判断_目标判断(data))
+            {
+                Data_主属性.抗性_生命值 -= 1;
+                float d = Data_主属性.移动_移动方向.x < 0 ? -1 : 1;
+                输出.输出_伤害(data.gameObject, gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, d, 伤害_属性类型.物理, 伤害_弹药类型.射击, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
+                输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
+            }
+        }
+    }
+
+    //判断
+
+    private bool 判断_目标判断(Data_单位主属性 data)
+    {
+        if (data.抗性_生命值 <= 0) { return false; }
+        if (Data_主属性.判断_阵营 == data.判断_阵营) { return false; }
+        if (data.无法检测_真实 || data.无法检测_隐形 || data.无法检测_远程 || data.无法检测_子弹) { return false; }
+        if ((data.判断_碰撞类型 != 单位_碰撞类型.飞行) && (data.判断_碰撞类型 != 单位_碰撞类型.低空)) { return false; }
+        if (data.判断_行 != Data_主属性.判断_行) { return false; }
+        return true;
+    }
+
+    //响应
+
+    private void 响应_事件响应(string type, EventObject obj)
+    {
+        // 死亡片段到 DEATH 帧时移除
+        if (obj.name == "DEATH")
+        {
+            Destroy(gameObject);
+        }
+    }
+}
