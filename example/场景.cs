@@ -4,17 +4,19 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /*
-场景：项目里两个场景文件的内容，按生成顺序登记：主界面，然后战斗。
+场景：项目里三个场景文件的内容，按生成顺序登记：主界面、战斗，然后沙盒（与战斗相同，只是开着沙盒模式）。
 */
 public static class 场景
 {
     public const string 主界面 = "主界面";
     public const string 战斗 = "战斗";
+    public const string 沙盒 = "沙盒";
 
     public static void 登记()
     {
         SceneManager.AddScene(主界面, 建造_主界面);
-        SceneManager.AddScene(战斗, 建造_战斗);
+        SceneManager.AddScene(战斗, () => 建造_战斗(false));
+        SceneManager.AddScene(沙盒, () => 建造_战斗(true));
     }
 
     static GameObject 物体(string 名字, Transform 父 = null)
@@ -39,7 +41,7 @@ public static class 场景
         M.UI_选项框_语言_English.onValueChanged.AddListener(v => M.事件_语言切换(1));
     }
 
-    static void 建造_战斗()
+    static void 建造_战斗(bool 沙盒模式)
     {
         GameObject 摄像机 = 物体("Main Camera");
         摄像机.tag = "MainCamera";
@@ -47,13 +49,15 @@ public static class 场景
         摄像机.AddComponent<Camera>().orthographicSize = 10;
         摄像机.AddComponent<Manager_镜头管理器>();
 
-        物体("游戏管理器").AddComponent<Manager_游戏管理器>();
+        // 选卡时游戏停住：开始战斗时 事件_开始战斗 才载入游戏速度
+        物体("游戏管理器").AddComponent<Manager_游戏管理器>().游戏属性_游戏速度 = 0;
 
         Manager_UI管理器 UI = 物体("UI管理器").AddComponent<Manager_UI管理器>();
         Transform 画布 = UI.transform;
         UI.UI_阳光显示 = 控件<Text>("阳光显示", 画布);
         UI.UI_叶绿素显示 = 控件<Text>("叶绿素显示", 画布);
         UI.属性_阳光 = 150;
+        UI.沙盒_沙盒模式 = 沙盒模式;
 
         // 设置：四个开关与两个滑动条，改动即保存
         UI.UI_菜单栏 = 物体("菜单栏", 画布).transform;

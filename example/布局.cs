@@ -13,6 +13,15 @@ public static class 布局
     public const float 割草机X = -11;
     public const float 僵尸出生X = 14;
 
+    // 世界坐标在主摄像机里对应的屏幕坐标（鼠标指向那里）
+    public static Vector3 屏幕(float x, float y)
+    {
+        Camera C = Camera.main;
+        float h = C.orthographicSize, w = h * Screen.width / Screen.height;
+        Vector3 c = C.transform.position;
+        return new Vector3(((x - c.x) / w + 1) / 2 * Screen.width, ((y - c.y) / h + 1) / 2 * Screen.height, 0);
+    }
+
     // 放置单位：预制体的克隆放在行上，给出阵营与朝向（1 向右，-1 向左）
     public static Data_单位主属性 放置(string 名字, int 行, float x, int 阵营, float 方向)
     {

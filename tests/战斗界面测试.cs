@@ -17,16 +17,7 @@ public class 战斗界面测试 : 测试基础
     static Data_UI_卡牌[] 卡牌框(Transform 框) => Enumerable.Range(0, 框.childCount).Select(i => 框.GetChild(i).GetComponent<Data_UI_卡牌>()).ToArray();
     Data_UI_卡牌 卡牌(string 名字) => 卡牌框(UI.UI_选择卡牌框).Concat(卡牌框(UI.UI_携带卡牌框)).First(k => k.属性_单位名字 == 名字);
 
-    // 世界坐标对应的屏幕坐标（ViewportToWorldPoint 的反算）
-    static Vector3 屏幕(float x, float y)
-    {
-        Camera C = Camera.main;
-        float h = C.orthographicSize, w = h * Screen.width / Screen.height;
-        Vector3 c = C.transform.position;
-        return new Vector3(((x - c.x) / w + 1) / 2 * Screen.width, ((y - c.y) / h + 1) / 2 * Screen.height, 0);
-    }
-
-    static void 移到(float x, float y) => Input.mousePosition = 屏幕(x, y);
+    static void 移到(float x, float y) => Input.mousePosition = 布局.屏幕(x, y);
 
     // 按下一帧、松开一帧，然后把鼠标移到草坪外
     static void 点击(float x, float y)
@@ -44,6 +35,7 @@ public class 战斗界面测试 : 测试基础
     public void 天降阳光落到草坪上_悬停拾取()
     {
         UI = 载入战斗();
+        开始战斗();
         Engine.Run(6.1f);
         Data_阳光 阳光 = Object.FindObjectOfType<Data_阳光>();
         float y = 阳光.transform.position.y;
@@ -75,9 +67,13 @@ public class 战斗界面测试 : 测试基础
     }
 
     [Fact]
-    public void 选卡后开始战斗_被动卡牌生效()
+    public void 选卡时草坪不动_开始战斗后才动_被动卡牌生效()
     {
         UI = 载入战斗();
+        Transform 僵尸 = Object.FindObjectOfType<AI_保龄球僵尸>().transform;
+        Engine.Run(7);
+        Assert.Equal(布局.僵尸出生X, 僵尸.position.x);
+        Assert.Null(Object.FindObjectOfType<Data_阳光>());
         Assert.Equal(10, UI.UI_选择卡牌框.childCount);
         卡牌("窝瓜").事件_点击();
         卡牌("绿化带").事件_点击();
@@ -86,9 +82,9 @@ public class 战斗界面测试 : 测试基础
         Assert.Equal(new[] { "窝瓜", "绿化带" }, 卡牌框(UI.UI_携带卡牌框).Select(k => k.属性_单位名字));
         Assert.False(卡牌("菜问").属性_携带卡牌框);
 
-        Manager_游戏管理器.GetManager.游戏属性_游戏速度 = 0;
         UI.事件_开始战斗();
-        Engine.Step(帧);
+        Engine.Run(1);
+        Assert.True(僵尸.position.x < 布局.僵尸出生X);
         Assert.False(UI.UI_选卡界面.gameObject.activeSelf);
         Assert.Equal(1f, Manager_游戏管理器.GetManager.游戏属性_游戏速度);
         Assert.True(UI.被动技能_绿化带);
@@ -156,10 +152,9 @@ public class 战斗界面测试 : 测试基础
     }
 
     [Fact]
-    public void 沙盒放置_另一阵营朝左_输入生命值()
+    public void 沙盒场景放置_另一阵营朝左_输入生命值()
     {
-        UI = 载入战斗();
-        UI.沙盒_沙盒模式 = true;
+        UI = 载入战斗(场景.沙盒);
         UI.沙盒_选项框_阵营2.isOn = true;
         UI.沙盒_选项框_方向左.isOn = true;
         UI.沙盒_输入框_生命值.text = "777";

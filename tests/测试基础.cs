@@ -64,11 +64,11 @@ public abstract class 测试基础 : IDisposable
         return 摄像机.AddComponent<Manager_镜头管理器>();
     }
 
-    // 载入战斗场景（含预设草坪），跑一帧
-    protected static Manager_UI管理器 载入战斗()
+    // 载入战斗场景（含预设草坪；或同样的沙盒场景），跑一帧
+    protected static Manager_UI管理器 载入战斗(string 名字 = 场景.战斗)
     {
         场景.登记();
-        SceneManager.LoadScene(场景.战斗);
+        SceneManager.LoadScene(名字);
         Engine.Step(帧);
         return Manager_UI管理器.GetManager;
     }
