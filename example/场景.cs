@@ -86,8 +86,6 @@ public static class 场景
         UI.UI_携带卡牌框 = 物体("携带卡牌框", 画布).transform;
         UI.UI_卡牌介绍 = 物体("卡牌介绍", 画布).transform;
         UI.卡牌介绍_简介 = 控件<Text>("简介", UI.UI_卡牌介绍);
-        UI.UI_失败界面 = 物体("失败界面", 画布).transform;
-        UI.UI_失败界面.gameObject.SetActive(false);
         战斗界面.建造卡牌(UI);
 
         // 沙盒：阵营与方向各一对开关，输入框
@@ -102,16 +100,13 @@ public static class 场景
             t.onValueChanged.AddListener(v => UI.更新_UI_选项框_沙盒(t));
         }
         UI.沙盒_输入框_生命值 = 控件<InputField>("生命值", 画布);
-        UI.沙盒_输入框_防御 = 控件<InputField>("防御", 画布);
         UI.沙盒_输入框_防具生命值 = 控件<InputField>("防具生命值", 画布);
-        UI.沙盒_输入框_防具防御 = 控件<InputField>("防具防御", 画布);
         UI.沙盒_输入框_攻击力 = 控件<InputField>("攻击力", 画布);
         UI.沙盒_输入框_经验值 = 控件<InputField>("经验值", 画布);
 
         UI.物体_阳光 = 预制体.取("物体_阳光");
         UI.天降阳光_时间上限 = 6;
         UI.音效_种植.Add(new AudioClip("种植"));
-        UI.音效_铲除.Add(new AudioClip("铲除"));
 
         // 草坪：5 行格子，每行起点一台割草机
         for (int 行 = 1; 行 <= 布局.行数; 行++)
@@ -120,11 +115,8 @@ public static class 场景
             {
                 战斗界面.建造格子(行, 列);
             }
-            if (预制体.存在("AI_割草机"))
-            {
-                GameObject 割草机 = Object.Instantiate(预制体.取("AI_割草机"), new Vector3(布局.割草机X, 布局.行Y(行), 0), Quaternion.identity);
-                战斗界面.设置割草机(割草机, 行);
-            }
+            GameObject 割草机 = Object.Instantiate(预制体.取("AI_割草机"), new Vector3(布局.割草机X, 布局.行Y(行), 0), Quaternion.identity);
+            战斗界面.设置割草机(割草机);
         }
 
         布阵.布置预设();

@@ -43,10 +43,9 @@ public static class 战斗界面
         数据.图像_高亮.enabled = false;
     }
 
-    public static void 设置割草机(GameObject 割草机, int 行)
+    public static void 设置割草机(GameObject 割草机)
     {
         // 割草机守在行首，属于植物一方，启动后向右开过整行
-        割草机.name = "割草机_" + 行;
         AI_割草机 AI = 割草机.GetComponent<AI_割草机>();
         AI.判断_阵营 = 1;
         AI.移动_前进方向 = 1;

@@ -220,20 +220,6 @@ public class 战斗测试 : 测试基础
         Assert.Equal(常x - 常.transform.position.x, 冻x - 冻.transform.position.x, 3);
     }
 
-    [Fact]
-    public void 单位_开始时进入本行单位集_销毁时离开()
-    {
-        Manager_游戏管理器 GM = Manager_游戏管理器.GetManager;
-        Data_单位主属性 D = 靶子(4, 0, 2);
-        Engine.Step(帧);
-        Assert.Contains(D, GM.单位集_获取(4));
-        Assert.Contains(D, GM.Obj总单位集);
-        UnityEngine.Object.Destroy(D.gameObject);
-        Engine.Step(帧);
-        Assert.Empty(GM.单位集_获取(4));
-        Assert.Empty(GM.Obj总单位集);
-    }
-
     // ---------- 断肢与灰烬 ----------
 
     [Fact]

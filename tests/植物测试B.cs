@@ -96,7 +96,7 @@ public class 植物测试B : 测试基础
     {
         建场景(UI: true, UI运行: false);
         GameObject 机 = Object.Instantiate(预制体.取("AI_割草机"), new Vector3(布局.割草机X, 布局.行Y(2), 0), Quaternion.identity);
-        战斗界面.设置割草机(机, 2);
+        战斗界面.设置割草机(机);
         AI_割草机 AI = 机.GetComponent<AI_割草机>();
         Data_单位主属性 来 = 靶("靶", 2, -6, 体型: 2);
         Data_单位主属性 植物 = 靶("靶", 2, -3, 阵营: 1, 体型: 2);

@@ -14,7 +14,6 @@ public static partial class 预制体
     // 场景用：给放好的单位装上装备
     public static void 装上(Data_单位主属性 单位, params string[] 装备名)
     {
-        if (单位 == null) { return; }
         foreach (string 名字 in 装备名)
         {
             GameObject 装备 = Object.Instantiate(取(名字), 单位.transform.position, Quaternion.identity);

@@ -6,7 +6,7 @@ using Placeholder;
 
 namespace DragonBones
 {
-    public enum AnimationFadeOutMode { None, SameLayer, SameGroup, SameLayerAndGroup, All, Single }
+    public enum AnimationFadeOutMode { SameLayerAndGroup }
 
     public class EventObject
     {

@@ -52,7 +52,6 @@ namespace Spine
 
     public class Bone
     {
-        public string Name;
         public float X, Y;
         public float WorldX => X;
         public float WorldY => Y;
@@ -63,7 +62,7 @@ namespace Spine
         readonly Dictionary<string, Bone> 骨骼 = new Dictionary<string, Bone>();
         public Skeleton(AnimationData data)
         {
-            if (data != null) foreach (var b in data.bones) 骨骼[b.名字] = new Bone { Name = b.名字, X = b.x, Y = b.y };
+            if (data != null) foreach (var b in data.bones) 骨骼[b.名字] = new Bone { X = b.x, Y = b.y };
         }
         public Bone FindBone(string boneName) => 骨骼.TryGetValue(boneName, out var b) ? b : null;
     }

@@ -9,7 +9,6 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
 
         public static Camera main =>
@@ -97,7 +96,7 @@ namespace UnityEngine
     public class MeshRenderer : Renderer { }
     public class SpriteRenderer : Renderer { }
 
-    public class Sprite : Object { public Sprite(string name = "Sprite") { this.name = name; } }
+    public class Sprite : Object { }
 
     public class AudioClip : Object { public AudioClip(string name) { this.name = name; } }
 

@@ -108,7 +108,6 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate)
             => Engine.定时器.Add(new Engine.定时 { 脚本 = this, 方法 = methodName, 下次 = Time.time + time, 间隔 = repeatRate });
-        public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
     }
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -8,13 +8,12 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 
     public static class SceneManager
     {
         static readonly List<(string 名字, Action 建造)> 场景 = new List<(string, Action)>();
-        static Scene 当前 = new Scene { buildIndex = -1 };
+        static Scene 当前 = new Scene();
         static int? 待加载;
 
         public static void AddScene(string name, Action build) => 场景.Add((name, build));
@@ -41,10 +40,10 @@ namespace UnityEngine.SceneManagement
             if (待加载 is not int i) return;
             待加载 = null;
             Engine.清场();
-            当前 = new Scene { name = 场景[i].名字, buildIndex = i };
+            当前 = new Scene { name = 场景[i].名字 };
             Engine.Build(场景[i].建造);
         }
 
-        internal static void Reset() { 场景.Clear(); 当前 = new Scene { buildIndex = -1 }; 待加载 = null; }
+        internal static void Reset() { 场景.Clear(); 当前 = new Scene(); 待加载 = null; }
     }
 }

@@ -13,7 +13,7 @@ namespace UnityEngine
         Transform 父;
         internal readonly List<Transform> 子 = new List<Transform>();
 
-        public Transform parent { get => 父; set => SetParent(value, true); }
+        public Transform parent => 父;
         public int childCount => 子.Count;
         public Transform GetChild(int index) => 子[index];
 
