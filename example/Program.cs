@@ -79,7 +79,7 @@ public static class Program
         Debug.Log($"沙盒放置 {单位.属性_名字} 行{单位.判断_行} 阵营{单位.判断_阵营} 方向{单位.移动_前进方向} 生命值={单位.抗性_生命值}");
     }
 
-    static Data_UI_卡牌[] 卡牌框(Transform 框) => Enumerable.Range(0, 框.childCount).Select(i => 框.GetChild(i).GetComponent<Data_UI_卡牌>()).ToArray();
+    public static Data_UI_卡牌[] 卡牌框(Transform 框) => Enumerable.Range(0, 框.childCount).Select(i => 框.GetChild(i).GetComponent<Data_UI_卡牌>()).ToArray();
     static Data_UI_卡牌 卡牌(Transform 框, string 名字) => 卡牌框(框).First(k => k.属性_单位名字 == 名字);
 
     static Data_单位主属性[] 现存单位() => GameObject.FindGameObjectsWithTag("单位").Concat(GameObject.FindGameObjectsWithTag("僵尸鸽子"))

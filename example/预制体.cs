@@ -28,7 +28,7 @@ public static partial class 预制体
 
     public static bool 存在(string 名字) => typeof(预制体).GetMethod("建造_" + 名字, BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic) != null;
 
-    // 单位：根物体带 Data_单位主属性、身体碰撞箱和 AI 脚本；子物体为骨骼（SkeletonAnimation 或龙骨）与点击碰撞
+    // 单位：根物体带 Data_单位主属性（默认身高 2、碰撞范围 0.4、地面）、身体碰撞箱和 AI 脚本；子物体为骨骼（SkeletonAnimation 或龙骨）与点击碰撞
     public static GameObject 单位<T>(string 名字, AnimationData 数据, Action<Data_单位主属性> 属性, params (string 字段, object 值)[] 引用) where T : MonoBehaviour
     {
         GameObject 根 = Engine.NewPrefab(名字);

@@ -31,9 +31,7 @@ public class BAI_鬼针草子弹 : MonoBehaviour
             transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度, Space.World);
         }
         // 碰撞箱修正：覆盖上一帧到这一帧飞过的距离
-        float b = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置) * 2;
-        Data_主属性.Data_Col.size = new Vector2(b + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
-        Data_主属性.Data_Col.offset = new Vector2(-b / 2, Data_主属性.Data_Col.offset.y);
+        Data_主属性.更新_碰撞箱更新();
         Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
         // 命中后播放死亡
         if (Data_主属性.抗性_生命值 <= 0 && Data_主属性.状态_命中 == false)

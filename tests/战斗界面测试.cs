@@ -14,7 +14,7 @@ public class 战斗界面测试 : 测试基础
         UI.事件_开始战斗();
     }
 
-    static Data_UI_卡牌[] 卡牌框(Transform 框) => Enumerable.Range(0, 框.childCount).Select(i => 框.GetChild(i).GetComponent<Data_UI_卡牌>()).ToArray();
+    static Data_UI_卡牌[] 卡牌框(Transform 框) => Program.卡牌框(框);
     Data_UI_卡牌 卡牌(string 名字) => 卡牌框(UI.UI_选择卡牌框).Concat(卡牌框(UI.UI_携带卡牌框)).First(k => k.属性_单位名字 == 名字);
 
     static void 移到(float x, float y) => Input.mousePosition = 布局.屏幕(x, y);
