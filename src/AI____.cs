@@ -68,14 +68,16 @@ public class AI_大嘴花:MonoBehaviour
 		}
 
 		// Track 1 plays an overlay that switches once three digestions have been counted. It is
-		// reset every frame with no mixing.
+		// set with no mixing only when it changes, so the loop keeps running.
 		if (吞噬_消化次数 < 3)
 		{
-			Data_主属性.Data_Ske.AnimationState.SetAnimation(1, "zt1", true).MixDuration = 0;
+			if (Data_主属性.Data_Ske.AnimationState.GetCurrent(1)?.Animation.Name != "zt1")
+				Data_主属性.Data_Ske.AnimationState.SetAnimation(1, "zt1", true).MixDuration = 0;
 		}
 		else
 		{
-			Data_主属性.Data_Ske.AnimationState.SetAnimation(1, "zt2", true).MixDuration = 0;
+			if (Data_主属性.Data_Ske.AnimationState.GetCurrent(1)?.Animation.Name != "zt2")
+				Data_主属性.Data_Ske.AnimationState.SetAnimation(1, "zt2", true).MixDuration = 0;
 		}
 
 		if (Data_主属性.抗性_生命值 <= 0) { Data_主属性.动画_当前动画 = "death"; }

@@ -108,8 +108,11 @@ public class AI_三头大嘴花 : MonoBehaviour
             Data_主属性.抗性_累计力度 = Mathf.Lerp(Data_主属性.抗性_累计力度, 0, Time.deltaTime / 3 * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
         }
 
-        // Track 4 is reset to the looping "zt2" clip every frame.
-        Data_主属性.Data_Ske.AnimationState.SetAnimation(4, "zt2", true);
+        // Track 4 plays the looping "zt2" clip, set once so it keeps running.
+        if (Data_主属性.Data_Ske.AnimationState.GetCurrent(4) == null)
+        {
+            Data_主属性.Data_Ske.AnimationState.SetAnimation(4, "zt2", true);
+        }
 
         if (Data_主属性.抗性_生命值 <= 0) // 如果生命值低于空值
         {
@@ -477,8 +480,6 @@ public class AI_三头大嘴花 : MonoBehaviour
     {
         if (Data_主属性.判断_行 != 0)
         {
-            状态_头1目标 = null;
-            状态_头2目标 = null;
             状态_头3目标 = null;
 
             Manager_游戏管理器 ManagerData = Manager_游戏管理器.GetManager;

@@ -53,8 +53,9 @@ public class BAI_保龄球僵尸子弹 : MonoBehaviour
             Data_主属性.Data_Ske.transform.Rotate(new Vector3(0, 0, 1) * Mathf.Sign(Data_主属性.移动_移动方向.x) * -400 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度, Space.World);
         }
         // 死亡后移除
-        if (Data_主属性.抗性_生命值 <= 0)
+        if (Data_主属性.抗性_生命值 <= 0 && Data_主属性.状态_命中 == false)
         {
+            Data_主属性.状态_命中 = true;
             Data_断肢主属性 断肢1 = Instantiate(物体_碎片1, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
             // Offsets scale with localScale.y so the four pieces split the ball into quadrants at
             // any size, e.g. scale 2 puts piece 1 at (-1, 2).

@@ -477,12 +477,12 @@ public class Manager_UI管理器 : MonoBehaviour
                         手动植物_目标.SendMessage("事件响应_炮击", 手动植物_瞄准器.图像_格子瞄准器.transform.position);
                     }
                 }
+            }
 
-                // The aimer is destroyed whether or not a shot was sent.
-                if (手动植物_瞄准器 != null)
-                {
-                    Destroy(手动植物_瞄准器.gameObject);
-                }
+            // The aimer is destroyed whether or not a shot was sent, even if the cannon is gone.
+            if (手动植物_瞄准器 != null)
+            {
+                Destroy(手动植物_瞄准器.gameObject);
             }
 
             // Cleared on every release so the next press starts fresh.

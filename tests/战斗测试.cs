@@ -136,8 +136,9 @@ public class 战斗测试 : 测试基础
     public void 保龄球僵尸子弹_打中后碎成四块_落地后消失()
     {
         Data_单位主属性 目标 = 靶子(2, 0, 1);
-        Data_子弹主属性 子弹 = 发射("BAI_保龄球僵尸子弹", 2, 4, 2);
-        跑到(() => 子弹 == null);
+        Data_子弹主属性 子弹 = 发射("BAI_保龄球僵尸子弹", 2, 4.1f, 2);
+        // 慢帧：一帧跑两步物理，碎也只碎一次
+        for (int i = 0; i < 90 && 子弹 != null; i++) Engine.Step(帧 * 2, 2);
         Assert.Equal(80f, 目标.抗性_生命值);
         Assert.Equal(-4f, 目标.部件_击飞X);
         Data_断肢主属性[] 碎片 = 生成.Where(g => g.name == "断肢(Clone)").Select(g => g.GetComponent<Data_断肢主属性>()).ToArray();
@@ -244,7 +245,7 @@ public class 战斗测试 : 测试基础
         H.属性_落地Y = 2;
         Engine.Step(帧);
         Assert.Equal(new Vector3(1, 2, 0), H.transform.position);
-        Assert.Equal("death", H.Data_Ske.AnimationState.GetCurrent(0).Animation);
+        Assert.Equal("death", H.Data_Ske.AnimationState.GetCurrent(0).Animation.Name);
         Engine.Run(1.4f);
         Assert.True(H != null);
         Engine.Run(0.2f);

@@ -238,6 +238,18 @@ public class 战斗界面测试 : 测试基础
         Assert.True(瞄准器 == null);
         Assert.Equal("attack", 大炮.Data_主属性.动画_当前动画);
         Assert.Equal(new Vector3(3, 6, 0), 大炮.位置_攻击位置);
+
+        // 瞄准时大炮被毁：松手后瞄准器照样消失
+        跑到(() => 大炮.状态_炮弹 && 大炮.Data_主属性.动画_当前动画 == "idle", 12);
+        移到(-9, 5);
+        Input.PressMouseButton(0);
+        Engine.Step(帧);
+        瞄准器 = Object.FindObjectOfType<Data_瞄准器>();
+        Assert.NotNull(瞄准器);
+        Object.Destroy(大炮.gameObject);
+        Input.ReleaseMouseButton(0);
+        Engine.Step(帧);
+        Assert.True(瞄准器 == null);
     }
 
     [Fact]

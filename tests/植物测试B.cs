@@ -14,6 +14,7 @@ public class 植物测试B : 测试基础
         Data_单位主属性 小 = 靶("靶", 4, 布局.列X(4) + 1.5f, 体型: 0.8f);
 
         跑到(() => 小.状态_被吞噬, 4);
+        Spine.TrackEntry 状态层 = 花.Data_Ske.AnimationState.GetCurrent(1);
         Assert.True(小.状态_被吞噬);
         Assert.Equal(0, 小.抗性_生命值);
         // 体型 0.8 咀嚼 12.5 秒（从咬完的那一刻算起），然后吞咽、计数、回到待机
@@ -30,19 +31,29 @@ public class 植物测试B : 测试基础
         Engine.Run(1.5f);
         Assert.Equal("idle", 花.动画_当前动画);
         Assert.Equal(1, AI.吞噬_消化次数);
+        // 状态层一直播同一段循环，不是每帧重来
+        Assert.Same(状态层, 花.Data_Ske.AnimationState.GetCurrent(1));
     }
 
     [Fact]
     public void 三头大嘴花_上下两行各吞一个_本行咬伤大目标()
     {
         建场景(UI: true, UI运行: false);
+        // 每秒才扫一次目标，两次扫描之间只靠咬的那一刻各自刷新
+        Manager_游戏管理器.GetManager.检测单位_时间间隔 = 1;
         Data_单位主属性 花 = 布局.放置("AI_三头大嘴花", 3, 布局.列X(4), 1, 1);
         AI_三头大嘴花 AI = 花.GetComponent<AI_三头大嘴花>();
         Data_单位主属性 上 = 靶("靶", 2, 布局.列X(4) + 1.5f, 体型: 2);
         Data_单位主属性 中 = 靶("靶", 3, 布局.列X(4) + 1.5f, 体型: 5);
         Data_单位主属性 下 = 靶("靶", 4, 布局.列X(4) + 1.5f, 体型: 2);
         Data_单位主属性 远 = 靶("靶", 2, 布局.列X(4) + 4, 体型: 2);
+        Engine.Step(帧);
+        Spine.TrackEntry 状态层 = 花.Data_Ske.AnimationState.GetCurrent(4);
 
+        // 下面的头咬下一行时，另两个头的目标不变
+        跑到(() => 下.状态_被吞噬, 4);
+        Assert.Same(中, AI.状态_头2目标);
+        Assert.NotNull(AI.状态_头1目标);
         跑到(() => 上.状态_被吞噬 && 下.状态_被吞噬 && 中.抗性_生命值 < 1000, 4);
         Assert.True(上.状态_被吞噬 && 上.抗性_生命值 == 0);
         Assert.True(下.状态_被吞噬 && 下.抗性_生命值 == 0);
@@ -54,6 +65,8 @@ public class 植物测试B : 测试基础
         Engine.Run(2.5f);
         Assert.Equal("idle", AI.状态_头1);
         Assert.Equal("idle", AI.状态_头3);
+        // 轨道 4 的状态层一直是同一段循环
+        Assert.Same(状态层, 花.Data_Ske.AnimationState.GetCurrent(4));
     }
 
     [Fact]

@@ -99,7 +99,7 @@ public abstract class 测试基础 : IDisposable
         => 输出.输出_伤害(D.gameObject, null, 伤害, 力度, 击退, 方向, 伤害_属性类型.物理, 弹药, 破甲比例, 防具穿透);
 
     // Spine 某轨上正在播的片段
-    protected static string 片段(Data_单位主属性 D, int 轨 = 0) => D.Data_Ske.AnimationState.GetCurrent(轨)?.Animation;
+    protected static string 片段(Data_单位主属性 D, int 轨 = 0) => D.Data_Ske.AnimationState.GetCurrent(轨)?.Animation.Name;
 
     protected int 生成数(string 名字) => 生成.Count(g => g.name == 名字 + "(Clone)");
 

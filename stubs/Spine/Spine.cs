@@ -12,10 +12,16 @@ namespace Spine
         public Event(string s) { String = s; }
     }
 
+    public class Animation
+    {
+        public string Name { get; }
+        public Animation(string name) { Name = name; }
+    }
+
     public class TrackEntry
     {
         internal ClipPlayer 播放;
-        public string Animation => 播放.clip.name;
+        public Animation Animation => new Animation(播放.clip.name);
         public float MixDuration;
     }
 

@@ -60,15 +60,21 @@ namespace UnityEngine
             for (float t = 0; t < seconds - 1e-6f; t += dt) Step(dt);
         }
 
-        public static void Step(float dt)
+        // A slow frame runs several physics steps (FixedUpdate and triggers), each with its share of the frame's time.
+        public static void Step(float dt, int physicsSteps = 1)
         {
             帧中 = true;
             Time.deltaTime = dt;
             Time.time += dt;
             foreach (var m in 运行中())
                 if (!m.已开始) { m.已开始 = true; 调用(m, "Start", null, false); }
-            foreach (var m in 运行中()) if (m.已开始) 调用(m, "FixedUpdate", null, false);
-            Physics2D.触发();
+            for (int i = 0; i < physicsSteps; i++)
+            {
+                Time.deltaTime = dt / physicsSteps;
+                foreach (var m in 运行中()) if (m.已开始) 调用(m, "FixedUpdate", null, false);
+                Physics2D.触发();
+            }
+            Time.deltaTime = dt;
             foreach (var m in 运行中()) if (m.已开始) 调用(m, "Update", null, false);
             foreach (var t in 定时器.ToArray())
             {
