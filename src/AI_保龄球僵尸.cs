@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.Rendering;
 using Spine.Unity;
 using Spine;
-using static MonoTools;
 
 public class AI_保龄球僵尸 : MonoBehaviour
 {

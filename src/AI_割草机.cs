@@ -1,7 +1,6 @@
 using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
-using SA;
 
 public class AI_割草机 : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using Spine.Unity;
-using SA;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
-using SA;
 using Spine;
 
 public class BAI_保龄球僵尸子弹 : MonoBehaviour

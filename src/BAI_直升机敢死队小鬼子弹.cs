@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
-using SA;
 using Spine;
 
 public class BAI_直升机敢死队小鬼子弹 : MonoBehaviour

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
 using DragonBones;
-using SA;
 using Spine;
 
 public class BAI_网球僵尸子弹 : MonoBehaviour
