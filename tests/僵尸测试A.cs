@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 6: 僵尸鸽子, 撑杆僵尸, 混混僵尸 and 不良小鬼 from their prefabs, in row 3 against side-1 targets.</summary>
+/// <summary>僵尸鸽子, 撑杆僵尸, 混混僵尸 and 不良小鬼 from their prefabs, in row 3 against side-1 targets.</summary>
 public class 僵尸测试A : 测试基础
 {
     // 最小场景：游戏管理器；目标是第 3 行植物一方（阵营 1）的地面单位

@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 2, point 4: main menu, battle settings, sandbox pairs, game manager and camera, run through the frames.</summary>
+/// <summary>Main menu, battle settings, sandbox pairs, game manager and camera, run through the frames.</summary>
 public class 基础测试 : 测试基础
 {
     static T 找<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 4: the nine bullets from their prefabs against a unit of the other side in their row; 输出 and the unit data rules; severed parts and ashes.</summary>
+/// <summary>The nine bullets from their prefabs against a unit of the other side in their row; 输出 and the unit data rules; severed parts and ashes.</summary>
 public class 战斗测试 : 测试基础
 {
     // 最小场景：游戏管理器
