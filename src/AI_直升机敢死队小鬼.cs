@@ -807,29 +807,29 @@ public class AI_直升机敢死队小鬼 : MonoBehaviour {
 
         // The payload layout is: [1] attacker, [2] damage, [3] force, [4] knockback, [5] knockback
         // direction, [6] damage type, [7] ammo type. Index 0 is not read here.
-        GameObject ATK = (GameObject)A[1];
-        float ATK_DMG = (float)A[2];
-        float ATK_DMG_FORCE = (float)A[3];
-        float ATK_KB = (float)A[4];
-        float ATK_KB_DIR = (float)A[5];
+        GameObject 来源 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
 
-        伤害_属性类型 ATK_TYPE = (伤害_属性类型)A[6];
-        伤害_弹药类型 ATK_Sort = (伤害_弹药类型)A[7];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 
         //---------
 
-        float CD_FORCE = 0;
+        float 防具力度 = 0;
 
         // Armor adds its force resistance to the threshold only while the armor still has health.
         if (Data_主属性.抗性_防具_生命值 > 0) {
 
-            CD_FORCE = Data_主属性.抗性_防具_力度;
+            防具力度 = Data_主属性.抗性_防具_力度;
 
         }
 
         //---- 受击 ----
 
-        Data_主属性.抗性_累计力度 += ATK_DMG_FORCE;
+        Data_主属性.抗性_累计力度 += 力度;
 
         //---------
 
@@ -837,9 +837,9 @@ public class AI_直升机敢死队小鬼 : MonoBehaviour {
 
             // Force above twice the threshold causes bhit with 4× knockback. The accumulated force
             // is then reset, so the hit check below cannot fire on the same blow.
-            if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + CD_FORCE) * 2) {
+            if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度) * 2) {
 
-                输出.输出_击退(this.gameObject, ATK_KB * 4, ATK_KB_DIR);
+                输出.输出_击退(this.gameObject, 击退 * 4, 方向);
 
                 //----
 
@@ -852,7 +852,7 @@ public class AI_直升机敢死队小鬼 : MonoBehaviour {
 
                     // The unit turns toward the attacker only while its health is above the corpse
                     // threshold.
-                    Data_主属性.移动_当前方向 = -ATK_KB_DIR;
+                    Data_主属性.移动_当前方向 = -方向;
 
                 }
 
@@ -864,9 +864,9 @@ public class AI_直升机敢死队小鬼 : MonoBehaviour {
 
             // Force above the threshold alone causes a lighter hit with 2× knockback. It is
             // skipped if bhit is already set.
-            if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + CD_FORCE && Data_主属性.动画_当前动画 != "bhit") {
+            if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + 防具力度 && Data_主属性.动画_当前动画 != "bhit") {
 
-                输出.输出_击退(this.gameObject, ATK_KB * 2, ATK_KB_DIR);
+                输出.输出_击退(this.gameObject, 击退 * 2, 方向);
 
                 //----
 
@@ -877,7 +877,7 @@ public class AI_直升机敢死队小鬼 : MonoBehaviour {
 
                 if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体) {
 
-                    Data_主属性.移动_当前方向 = -ATK_KB_DIR;
+                    Data_主属性.移动_当前方向 = -方向;
 
                 }
 
