@@ -111,8 +111,8 @@ public class AI_直升机敢死队小鬼 : MonoBehaviour {
 
             for (int i = 0; i < 物体_碎片.Count; i++) {
 
-                var p = Instantiate(物体_碎片[i], transform.position + new Vector3(Random.Range(-2, 2), 0) * Data_主属性.属性_尺寸, Quaternion.identity);
-                var data = p.GetComponent<Data_断肢主属性>();
+                var 碎片 = Instantiate(物体_碎片[i], transform.position + new Vector3(Random.Range(-2, 2), 0) * Data_主属性.属性_尺寸, Quaternion.identity);
+                var data = 碎片.GetComponent<Data_断肢主属性>();
 
                 data.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Random.Range(0.5f, 2.5f) * Data_主属性.属性_尺寸);
                 data.Y落点 = transform.position.y;
@@ -154,24 +154,24 @@ public class AI_直升机敢死队小鬼 : MonoBehaviour {
 
         }
 
-        var head = Data_主属性.Data_Ske.Skeleton.FindBone("wq");
-        var hand = Data_主属性.Data_Ske.Skeleton.FindBone("武器");
+        var 瞄准骨骼 = Data_主属性.Data_Ske.Skeleton.FindBone("wq");
+        var 武器骨骼 = Data_主属性.Data_Ske.Skeleton.FindBone("武器");
 
         // Aim used when there is no target: 2 units times size ahead and 1 unit down.
-        Vector3 target = new Vector3(2 * Data_主属性.属性_尺寸 * Data_主属性.移动_当前方向, -1);
+        Vector3 瞄准向量 = new Vector3(2 * Data_主属性.属性_尺寸 * Data_主属性.移动_当前方向, -1);
 
         if (Data_主属性.判断_当前目标 != null) {
 
             // The aim vector runs from the weapon bone to a point a quarter of the target's scaled
             // height above its hover height.
-            target = (Data_主属性.判断_当前目标.transform.position + new Vector3(0, Data_主属性.判断_当前目标.判断_高度 + Data_主属性.判断_当前目标.判断_身高 * 0.25f * Data_主属性.判断_当前目标.属性_尺寸)) - (transform.position + new Vector3(hand.X, hand.Y + Data_主属性.判断_高度));
+            瞄准向量 = (Data_主属性.判断_当前目标.transform.position + new Vector3(0, Data_主属性.判断_当前目标.判断_高度 + Data_主属性.判断_当前目标.判断_身高 * 0.25f * Data_主属性.判断_当前目标.属性_尺寸)) - (transform.position + new Vector3(武器骨骼.X, 武器骨骼.Y + Data_主属性.判断_高度));
 
         }
 
         // X is multiplied by the facing because the whole skeleton is mirrored through localScale
         // in 更新_动画更新.
-        head.X = target.x * Data_主属性.移动_当前方向;
-        head.Y = target.y;
+        瞄准骨骼.X = 瞄准向量.x * Data_主属性.移动_当前方向;
+        瞄准骨骼.Y = 瞄准向量.y;
 
         //---- 目标重置 ----
 
@@ -721,22 +721,22 @@ public class AI_直升机敢死队小鬼 : MonoBehaviour {
 
                 if (Data_主属性.判断_当前目标 != null) {
 
-                    var head = Data_主属性.Data_Ske.Skeleton.FindBone("开火");
+                    var 开火骨骼 = Data_主属性.Data_Ske.Skeleton.FindBone("开火");
 
                     //----
 
-                    Vector3 sP = transform.position + new Vector3(head.WorldX * Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, head.WorldY * Data_主属性.属性_尺寸);
+                    Vector3 子弹位置 = transform.position + new Vector3(开火骨骼.WorldX * Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, 开火骨骼.WorldY * Data_主属性.属性_尺寸);
 
                     // The muzzle's height is moved into the bullet's 判断_高度. The bullet itself is
                     // placed at this unit's ground y, which keeps bullet and unit on the same lane
                     // line.
-                    float sH = sP.y - transform.position.y + Data_主属性.判断_高度;
+                    float 子弹高度 = 子弹位置.y - transform.position.y + Data_主属性.判断_高度;
 
-                    sP = new Vector3(sP.x, transform.position.y);
+                    子弹位置 = new Vector3(子弹位置.x, transform.position.y);
 
                     //----
 
-                    Data_子弹主属性 subBullet = Instantiate(物体_子弹, sP, Quaternion.identity).GetComponent<Data_子弹主属性>();
+                    Data_子弹主属性 subBullet = Instantiate(物体_子弹, 子弹位置, Quaternion.identity).GetComponent<Data_子弹主属性>();
 
                     subBullet.判断_阵营 = Data_主属性.判断_阵营;
 
@@ -750,10 +750,10 @@ public class AI_直升机敢死队小鬼 : MonoBehaviour {
 
                     // A single random factor scales both knockback and force, keeping them in
                     // proportion.
-                    var aF = Random.Range(0.75f, 1.25f);
+                    var 随机系数 = Random.Range(0.75f, 1.25f);
 
-                    subBullet.攻击_击退 = Data_主属性.攻击_击退 * aF;
-                    subBullet.攻击_力度 = Data_主属性.攻击_力度 * aF;
+                    subBullet.攻击_击退 = Data_主属性.攻击_击退 * 随机系数;
+                    subBullet.攻击_力度 = Data_主属性.攻击_力度 * 随机系数;
 
                     //----
 
@@ -770,7 +770,7 @@ public class AI_直升机敢死队小鬼 : MonoBehaviour {
 
                     subBullet.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
 
-                    subBullet.判断_高度 = sH;
+                    subBullet.判断_高度 = 子弹高度;
 
                     subBullet.移动_移动速度 = 12;
                     // Vertical speed is the height gap divided by the flight time, where flight
