@@ -96,13 +96,13 @@ public class BAI_直升机敢死队小鬼子弹 : MonoBehaviour
                 if ((Data_主属性.判断_高度 + 0.5f >= data.判断_高度) && (Data_主属性.判断_高度 - 0.5f <= data.判断_高度 + data.判断_身高) && 判断_目标判断(data))
                 {
                     Data_主属性.抗性_生命值 -= 1;
-                    float d = 1;
+                    float 方向 = 1;
                     if (Data_主属性.移动_移动方向.x < 0)
                     {
-                        d = -1;
+                        方向 = -1;
                     }
                     // Energy damage, whereas the other shots deal physical damage.
-                    输出.输出_伤害(data.gameObject, gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, d, 伤害_属性类型.能量, 伤害_弹药类型.射击, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
+                    输出.输出_伤害(data.gameObject, gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, 方向, 伤害_属性类型.能量, 伤害_弹药类型.射击, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
                 }
             }
         }
