@@ -48,8 +48,8 @@ public class BAI_鬼针草子弹 : MonoBehaviour
             if (data != null && 判断_目标判断(data))
             {
                 Data_主属性.抗性_生命值 -= 1;
-                float d = Data_主属性.移动_移动方向.x < 0 ? -1 : 1;
-                输出.输出_伤害(data.gameObject, gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, d, 伤害_属性类型.物理, 伤害_弹药类型.射击, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
+                float 方向 = Data_主属性.移动_移动方向.x < 0 ? -1 : 1;
+                输出.输出_伤害(data.gameObject, gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, 方向, 伤害_属性类型.物理, 伤害_弹药类型.射击, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
                 输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
             }
         }
@@ -69,10 +69,10 @@ public class BAI_鬼针草子弹 : MonoBehaviour
 
     //响应
 
-    private void 响应_事件响应(string type, EventObject obj)
+    private void 响应_事件响应(string type, EventObject 事件)
     {
         // 死亡片段到 DEATH 帧时移除
-        if (obj.name == "DEATH")
+        if (事件.name == "DEATH")
         {
             Destroy(gameObject);
         }
