@@ -88,7 +88,7 @@ public class BAI_寒冰豌豆子弹 : MonoBehaviour
                     Data_主属性.判断_主人.经验_经验值 += Data_主属性.判断_主人.经验_经验获取;
                 }
                 //  对目标施加减速状态
-                bool sufang = false;
+                bool 绕过防具 = false;
                 if (_data.抗性_防具_生命值 > 0
                     && _data.抗性_防具_前端保护
                     && !_data.抗性_防具_头部保护
@@ -98,14 +98,14 @@ public class BAI_寒冰豌豆子弹 : MonoBehaviour
                     {//单位在移动
                         if (_dir > 0)
                         {//子弹和单位一个方向
-                            sufang = true;
+                            绕过防具 = true;
                         }
                     }
                     else
                     {//单位没有移动
                         if (_dir < 0)
                         {//子弹朝向单位背面
-                            sufang = true;
+                            绕过防具 = true;
                         }
                     }
                 }
@@ -113,10 +113,10 @@ public class BAI_寒冰豌豆子弹 : MonoBehaviour
                 // Units with 抗性_状态_免疫冰冻 take the damage but are never frozen or weakened.
                 if (_data.抗性_状态_免疫冰冻 == false)
                 {//目标不限制免疫
-                    // Live freeze-immune armour blocks the freeze unless sufang is set.
+                    // Live freeze-immune armour blocks the freeze unless 绕过防具 is set.
                     if (_data.抗性_防具_生命值 > 0 && _data.抗性_防具状态_免疫冰冻)
                     { //存在能免疫的防具
-                        if (sufang)
+                        if (绕过防具)
                         { 
 
                             // The freeze sound plays only when the unit was not already frozen.
