@@ -67,14 +67,14 @@ public class BAI_寒冰豌豆子弹 : MonoBehaviour
                 && 判断_目标判断(_data))
             {
                 Data_主属性.抗性_生命值--;
-                float _dir = 1;
-                if (Data_主属性.移动_移动方向.x < 0) { _dir = -1; }
+                float 方向 = 1;
+                if (Data_主属性.移动_移动方向.x < 0) { 方向 = -1; }
                 输出.输出_伤害(_data.gameObject,
                     this.gameObject,
                     Data_主属性.攻击_伤害,
                     Data_主属性.攻击_力度,
                     Data_主属性.攻击_击退,
-                    _dir,
+                    方向,
                     伤害_属性类型.寒冰,
                     伤害_弹药类型.射击,
                     Data_主属性.攻击_破甲比例,
@@ -96,14 +96,14 @@ public class BAI_寒冰豌豆子弹 : MonoBehaviour
                 {//防具在前端存活
                     if (_data.移动_当前方向 > 0)
                     {//单位在移动
-                        if (_dir > 0)
+                        if (方向 > 0)
                         {//子弹和单位一个方向
                             绕过防具 = true;
                         }
                     }
                     else
                     {//单位没有移动
-                        if (_dir < 0)
+                        if (方向 < 0)
                         {//子弹朝向单位背面
                             绕过防具 = true;
                         }

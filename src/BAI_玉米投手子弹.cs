@@ -85,14 +85,14 @@ public class BAI_玉米投手子弹 : MonoBehaviour
             {
                 // Each hit costs one point of 抗性_生命值, and at 0 the shot is spent.
                 Data_主属性.抗性_生命值--;
-                float _dir = 1;
-                if (Data_主属性.移动_移动方向.x < 0) { _dir = -1; }
+                float 方向 = 1;
+                if (Data_主属性.移动_移动方向.x < 0) { 方向 = -1; }
                 输出.输出_伤害(_data.gameObject,
                     this.gameObject,
                     Data_主属性.攻击_伤害,
                     Data_主属性.攻击_力度,
                     Data_主属性.攻击_击退,
-                    _dir,
+                    方向,
                     伤害_属性类型.物理,
                     伤害_弹药类型.投掷,
                     Data_主属性.攻击_破甲比例,
