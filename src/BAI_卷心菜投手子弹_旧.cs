@@ -57,9 +57,9 @@ public class BAI_卷心菜投手子弹_旧 : MonoBehaviour
         }
         // The box grows backward by twice the x moved since the last step, so it covers the path
         // just travelled. Moving 0.3 gives width 0.6 + 碰撞_碰撞箱厚度 and offset -0.3.
-        float _pos = Mathf.Abs(base.transform.position.x - Data_主属性.碰撞_碰撞箱上位置) * 2;
-        Data_主属性.Data_Col.size = new Vector2(_pos + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
-        Data_主属性.Data_Col.offset = new Vector2(-_pos / 2, Data_主属性.Data_Col.offset.y);
+        float 距离 = Mathf.Abs(base.transform.position.x - Data_主属性.碰撞_碰撞箱上位置) * 2;
+        Data_主属性.Data_Col.size = new Vector2(距离 + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
+        Data_主属性.Data_Col.offset = new Vector2(-距离 / 2, Data_主属性.Data_Col.offset.y);
         Data_主属性.碰撞_碰撞箱上位置 = base.transform.position.x;
         if (Data_主属性.判断_当前目标 != null)
         {

@@ -33,9 +33,9 @@ public class BAI_网球僵尸子弹 : MonoBehaviour
             this.transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度, Space.World);
         }
         // 碰撞箱修正
-        float b = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置) * 2;
-        Data_主属性.Data_Col.size = new Vector2(b + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
-        Data_主属性.Data_Col.offset = new Vector2(-b / 2, Data_主属性.Data_Col.offset.y);
+        float 距离 = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置) * 2;
+        Data_主属性.Data_Col.size = new Vector2(距离 + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
+        Data_主属性.Data_Col.offset = new Vector2(-距离 / 2, Data_主属性.Data_Col.offset.y);
         // Store this tick's x for the next stretch.
         Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
         if (Data_主属性.抗性_生命值 <= 0 && Data_主属性.状态_命中 == false)
