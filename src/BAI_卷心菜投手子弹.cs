@@ -25,7 +25,7 @@ public class BAI_卷心菜投手子弹 : MonoBehaviour
     {
         Data_主属性.Data_Ske.transform.localPosition = new Vector2(0, Data_主属性.判断_高度);
         // Lower rows draw in front. y = 1 gives order 0, and y = -1 gives 200.
-        Data_主属性.Data_Ske.GetComponent<MeshRenderer>().sortingOrder = (int)((base.transform.position.y * -100)) + 100;
+        Data_主属性.Data_Ske.GetComponent<MeshRenderer>().sortingOrder = (int)(transform.position.y * -100) + 100;
         if (Data_主属性.抗性_生命值 > 0)
         {
             Data_主属性.Data_Ske.transform.Rotate(new Vector3(0, 0, 1) * Mathf.Sign(Data_主属性.移动_移动方向.x) * -900 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
@@ -44,10 +44,10 @@ public class BAI_卷心菜投手子弹 : MonoBehaviour
         Data_主属性.更新_碰撞箱更新();
         // Records x before this step's move, so the next box update can see the distance
         // travelled.
-        Data_主属性.碰撞_碰撞箱上位置 = base.transform.position.x;
+        Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
         if (Data_主属性.抗性_生命值 > 0)
         {
-            base.transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
+            transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
         }
         if (Data_主属性.判断_当前目标 != null)
         {

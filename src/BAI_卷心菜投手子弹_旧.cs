@@ -24,12 +24,12 @@ public class BAI_卷心菜投手子弹_旧 : MonoBehaviour
     private void FixedUpdate()
     {
         Data_主属性.Data_Arm.transform.localPosition = new Vector2(0, Data_主属性.判断_高度);
-        Data_主属性.Data_Arm.GetComponent<UnityEngine.Rendering.SortingGroup>().sortingOrder = (int)((base.transform.position.y * -100)) + 100;
+        Data_主属性.Data_Arm.GetComponent<UnityEngine.Rendering.SortingGroup>().sortingOrder = (int)(transform.position.y * -100) + 100;
         if (Data_主属性.抗性_生命值 > 0)
         {
             // Spins at 600 degrees per second times game speed, clockwise when moving right.
             Data_主属性.Data_Arm.transform.Rotate(new Vector3(0, 0, 1) * Mathf.Sign(Data_主属性.移动_移动方向.x) * -600 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
-            base.transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
+            transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
             Data_主属性.判断_高度 += Data_主属性.移动_Y速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Data_主属性.移动_速度倍率;
             Data_主属性.移动_Y速度 -= 50 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * Data_主属性.移动_速度倍率;
             // Hitting the ground kills only once 判断_落地 is set. Falling from 1.5 to -0.2 in one
@@ -57,10 +57,10 @@ public class BAI_卷心菜投手子弹_旧 : MonoBehaviour
         }
         // The box grows backward by twice the x moved since the last step, so it covers the path
         // just travelled. Moving 0.3 gives width 0.6 + 碰撞_碰撞箱厚度 and offset -0.3.
-        float 距离 = Mathf.Abs(base.transform.position.x - Data_主属性.碰撞_碰撞箱上位置) * 2;
+        float 距离 = Mathf.Abs(transform.position.x - Data_主属性.碰撞_碰撞箱上位置) * 2;
         Data_主属性.Data_Col.size = new Vector2(距离 + Data_主属性.碰撞_碰撞箱厚度, Data_主属性.Data_Col.size.y);
         Data_主属性.Data_Col.offset = new Vector2(-距离 / 2, Data_主属性.Data_Col.offset.y);
-        Data_主属性.碰撞_碰撞箱上位置 = base.transform.position.x;
+        Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
         if (Data_主属性.判断_当前目标 != null)
         {
             if (!判断_目标判断(Data_主属性.判断_当前目标))

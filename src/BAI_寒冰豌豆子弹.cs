@@ -26,7 +26,7 @@ public class BAI_寒冰豌豆子弹 : MonoBehaviour
     {
 
         Data_主属性.Data_Ske.transform.localPosition = new Vector2(0, Data_主属性.判断_高度);
-        Data_主属性.Data_Ske.GetComponent<MeshRenderer>().sortingOrder = (int)((base.transform.position.y * -100)) + 100;
+        Data_主属性.Data_Ske.GetComponent<MeshRenderer>().sortingOrder = (int)(transform.position.y * -100) + 100;
 
         Data_主属性.更新_碰撞箱更新();
 
@@ -38,12 +38,12 @@ public class BAI_寒冰豌豆子弹 : MonoBehaviour
         }
         else
         {
-            Data_主属性.碰撞_碰撞箱上位置 = base.transform.position.x;
+            Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
         }
 
         if (Data_主属性.抗性_生命值 > 0f)
         {
-            base.transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
+            transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
         }
         // No sound at death, because each hit already played one.
         if (Data_主属性.抗性_生命值 <= 0 && !Data_主属性.状态_命中)

@@ -24,7 +24,7 @@ public class BAI_玉米投手子弹 : MonoBehaviour
     private void FixedUpdate()
     {
         Data_主属性.Data_Ske.transform.localPosition = new Vector2(0, Data_主属性.判断_高度);
-        Data_主属性.Data_Ske.GetComponent<MeshRenderer>().sortingOrder = (int)((base.transform.position.y * -100)) + 100;
+        Data_主属性.Data_Ske.GetComponent<MeshRenderer>().sortingOrder = (int)(transform.position.y * -100) + 100;
         if (Data_主属性.抗性_生命值 > 0)
         {
             // Spins at 900 degrees per second times game speed, clockwise when moving right.
@@ -40,10 +40,10 @@ public class BAI_玉米投手子弹 : MonoBehaviour
         }
         Data_主属性.更新_碰撞箱更新();
         // x is recorded before the move, so the next box update sees the distance travelled.
-        Data_主属性.碰撞_碰撞箱上位置 = base.transform.position.x;
+        Data_主属性.碰撞_碰撞箱上位置 = transform.position.x;
         if (Data_主属性.抗性_生命值 > 0)
         {
-            base.transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
+            transform.Translate(Data_主属性.移动_移动方向 * Data_主属性.移动_移动速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度);
         }
         if (Data_主属性.判断_当前目标 != null)
         {
