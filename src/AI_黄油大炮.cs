@@ -397,11 +397,11 @@ public class AI_黄油大炮 : MonoBehaviour
 
     public void 事件响应_伤害(object[] A)
     {
-        GameObject 来源预设物 = (GameObject)A[1];
-        float 来源判断距离 = (float)A[2];
-        float 来源力度 = (float)A[3];
-        float 来源击飞 = (float)A[4];
-        float 来源方向 = (float)A[5];
+        GameObject 来源 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
         伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
         伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 
@@ -411,14 +411,14 @@ public class AI_黄油大炮 : MonoBehaviour
 
         	// Incoming force accumulates; crossing twice the resistance plus armour gives bhit and
         	// stronger knockback, then resets the total to zero.
-        	Data_主属性.抗性_累计力度 += 来源力度;
+        	Data_主属性.抗性_累计力度 += 力度;
 		if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度) * 2)
 		{
-			输出.输出_击退(this.gameObject, 来源击飞 * 4, 来源方向);
+			输出.输出_击退(this.gameObject, 击退 * 4, 方向);
 				Data_主属性.动画_播放动画 = "";
 				Data_主属性.动画_当前动画 = "bhit";
 				if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
-				Data_主属性.移动_当前方向 = -来源方向;
+				Data_主属性.移动_当前方向 = -方向;
 
 				Data_主属性.抗性_累计力度 = 0;
 		}
@@ -428,11 +428,11 @@ public class AI_黄油大炮 : MonoBehaviour
 		if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度) * 1)
 			if (Data_主属性.动画_当前动画 != "bhit")
 			{
-				输出.输出_击退(this.gameObject, 来源击飞 * 2, 来源方向);
+				输出.输出_击退(this.gameObject, 击退 * 2, 方向);
 				Data_主属性.动画_播放动画 = "";
 				Data_主属性.动画_当前动画 = "hit";
 				if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
-				Data_主属性.移动_当前方向 = -来源方向;
+				Data_主属性.移动_当前方向 = -方向;
 					// Indentation misleads: this reset is inside the braces, not under the
 					// direction check, so it runs on every hit reaction.
 					Data_主属性.抗性_累计力度 = 0;
