@@ -320,35 +320,35 @@ public class AI_鬼针草 : MonoBehaviour
 
     public void 事件响应_伤害(object[] A)
     {
-        GameObject 来源预设物 = (GameObject)A[1];
-        float 来源判断距离 = (float)A[2];
-        float 来源力度 = (float)A[3];
-        float 来源击飞 = (float)A[4];
-        float 来源方向 = (float)A[5];
+        GameObject 来源 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
         伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
         伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 
         // While armour holds, its force rating is subtracted from the incoming force before the
         // thresholds are checked.
         if (Data_主属性.抗性_防具_生命值 > 0)
-            来源力度 -= Data_主属性.抗性_防具_力度;
+            力度 -= Data_主属性.抗性_防具_力度;
 
-		if (来源力度 > Data_主属性.抗性_力度)
+		if (力度 > Data_主属性.抗性_力度)
 			if (Data_主属性.动画_当前动画 != "bhit")
 			{
 				Data_主属性.动画_播放动画 = "";
 				Data_主属性.动画_当前动画 = "hit";
-				Data_主属性.移动_当前方向 = -来源方向;
+				Data_主属性.移动_当前方向 = -方向;
 			}
 
 		// Checked after the hit test, so force above twice the resistance overrides hit with bhit
 		// and faces the source unless at corpse health or below.
-		if (来源力度 > Data_主属性.抗性_力度 * 2)
+		if (力度 > Data_主属性.抗性_力度 * 2)
 		{
 			Data_主属性.动画_播放动画 = "";
 			Data_主属性.动画_当前动画 = "bhit";
 			if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
-				Data_主属性.移动_当前方向 = -来源方向;
+				Data_主属性.移动_当前方向 = -方向;
 		}
     }
 }
