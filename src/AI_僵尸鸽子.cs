@@ -68,18 +68,18 @@ public class AI_僵尸鸽子 : MonoBehaviour
                 if (Data_主属性.抗性_电击死亡)
                 {
                     输出.输出_音效(音效_电击死亡[UnityEngine.Random.Range(0, 音效_电击死亡.Count)]);
-                    GameObject OB = Instantiate(物体_电击死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
-                    OB.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-                    OB.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
+                    GameObject 电击死亡物体 = Instantiate(物体_电击死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
+                    电击死亡物体.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                    电击死亡物体.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                     // Destroy takes effect at the end of the frame, so the generic death object
                     // below is still spawned for electric and ash deaths.
                     Destroy(gameObject);
                 }
                 else if (Data_主属性.抗性_灰烬死亡)
                 {
-                    GameObject OB = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
-                    OB.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-                    OB.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
+                    GameObject 灰烬死亡物体 = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
+                    灰烬死亡物体.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                    灰烬死亡物体.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                     Destroy(gameObject);
                 }
                 else
@@ -88,8 +88,8 @@ public class AI_僵尸鸽子 : MonoBehaviour
                 }
                 // The death object spawns at half body height above the current flight height,
                 // scaled by unit size, facing the current direction.
-                GameObject OB2 = Instantiate(物体_死亡, transform.position + new Vector3(0, (Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.5f) * Data_主属性.属性_尺寸, 0), Quaternion.identity);
-                OB2.transform.localScale = new Vector3(Data_主属性.属性_尺寸 * Data_主属性.移动_当前方向, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                GameObject 死亡物体 = Instantiate(物体_死亡, transform.position + new Vector3(0, (Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.5f) * Data_主属性.属性_尺寸, 0), Quaternion.identity);
+                死亡物体.transform.localScale = new Vector3(Data_主属性.属性_尺寸 * Data_主属性.移动_当前方向, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
             }
             Data_主属性.动画_当前动画 = "death";
         }
@@ -295,41 +295,41 @@ public class AI_僵尸鸽子 : MonoBehaviour
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
 
-            int S = 0;
+            int 动作随机 = 0;
             switch (Data_主属性.动画_播放动画)
             {
                 case "walk":
-                    S = UnityEngine.Random.Range(0, 1);
+                    动作随机 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "attack":
-                    S = UnityEngine.Random.Range(0, 1);
+                    动作随机 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "death":
-                    S = UnityEngine.Random.Range(0, 1);
+                    动作随机 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "bhit":
-                    S = UnityEngine.Random.Range(0, 1);
+                    动作随机 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "hit":
-                    S = UnityEngine.Random.Range(0, 1);
+                    动作随机 = UnityEngine.Random.Range(0, 1);
                     break;
             }
 
-            bool L = false;
+            bool 循环 = false;
             // Only the continuous states loop; one-shot animations rely on their end events to
             // return to idle.
             if (Data_主属性.动画_播放动画 == "idle" || Data_主属性.动画_播放动画 == "walk" || Data_主属性.动画_播放动画 == "yj" || Data_主属性.动画_播放动画 == "fly")
             {
-                L = true;
+                循环 = true;
             }
             // The clip name is the state name plus a variant index, so "fly" plays "fly0";
             // Random.Range(0, 1) with ints always yields 0, so each animation needs a clip ending
             // in 0.
-            var TK = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + S.ToString(), L);
+            var 条目 = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + 动作随机.ToString(), 循环);
             if (Data_主属性.动画_播放动画 == "hit" || Data_主属性.动画_播放动画 == "bhit" || Data_主属性.动画_播放动画 == "yj")
             {
                 // Hit and stun transitions blend in 0.05 s so reactions look immediate.
-                TK.MixDuration = 0.05f;
+                条目.MixDuration = 0.05f;
             }
         }
 
@@ -376,12 +376,12 @@ public class AI_僵尸鸽子 : MonoBehaviour
     {
         if (Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> listpv = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
-            for (int i = 0; i < listpv.Count; i++)
+            List<Data_单位主属性> 目标集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+            for (int i = 0; i < 目标集.Count; i++)
             {
-                if (listpv[i] != null && 判断_目标判断(listpv[i]) == true)
+                if (目标集[i] != null && 判断_目标判断(目标集[i]) == true)
                 {
-                    Data_主属性.判断_当前目标 = listpv[i];
+                    Data_主属性.判断_当前目标 = 目标集[i];
                 }
             }
         }
@@ -474,8 +474,8 @@ public class AI_僵尸鸽子 : MonoBehaviour
                     {
                         // One random factor scales both force and knockback, keeping them in
                         // proportion.
-                        float S = UnityEngine.Random.Range(0.75f,1.25f);
-                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * S, Data_主属性.攻击_击退 * S, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战,(Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例)*Data_主属性.状态_修正_破甲比例,Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                        float 独立随机 = UnityEngine.Random.Range(0.75f,1.25f);
+                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 独立随机, Data_主属性.攻击_击退 * 独立随机, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战,(Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例)*Data_主属性.状态_修正_破甲比例,Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                         输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
                     }
                 }
