@@ -186,19 +186,19 @@ public class AI_黄油大炮 : MonoBehaviour
                     break;
             }
             // Random.Range(0,1) always gives 0, so every clip played is name plus "0".
-            TrackEntry E = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + 动作随机.ToString(), 状态_循环);
+            TrackEntry 条目 = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + 动作随机.ToString(), 状态_循环);
             switch (Data_主属性.动画_播放动画)
             {
                 case "hit":
                     // Short mixes make the hit and stun reactions snap in instead of blending
                     // slowly.
-                    E.MixDuration = 0.05f;
+                    条目.MixDuration = 0.05f;
                     break;
                 case "bhit":
-                    E.MixDuration = 0.05f;
+                    条目.MixDuration = 0.05f;
                     break;
                 case "yj":
-                    E.MixDuration = 0.05f;
+                    条目.MixDuration = 0.05f;
                     break;
             }
         }
