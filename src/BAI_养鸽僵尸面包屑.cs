@@ -74,10 +74,10 @@ public class BAI_养鸽僵尸面包屑 : MonoBehaviour
             {
                 // The pigeon spawns at the target point, not where the crumb landed, and takes the
                 // crumb's side, row and facing.
-                Data_单位主属性 Data = Instantiate(物体_僵尸鸽子, Data_主属性.移动_目标点, Quaternion.identity).GetComponent<Data_单位主属性>();
-                Data.判断_阵营 = Data_主属性.判断_阵营;
-                Data.判断_行 = Data_主属性.判断_行;
-                Data.移动_前进方向 = Data_主属性.移动_前进方向;
+                Data_单位主属性 鸽子data = Instantiate(物体_僵尸鸽子, Data_主属性.移动_目标点, Quaternion.identity).GetComponent<Data_单位主属性>();
+                鸽子data.判断_阵营 = Data_主属性.判断_阵营;
+                鸽子data.判断_行 = Data_主属性.判断_行;
+                鸽子data.移动_前进方向 = Data_主属性.移动_前进方向;
             }
         }
     }
