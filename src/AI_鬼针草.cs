@@ -268,9 +268,9 @@ public class AI_鬼针草 : MonoBehaviour
         return true;
     }
 
-    void 响应_事件响应(string type, EventObject obj)
+    void 响应_事件响应(string type, EventObject 事件)
     {
-        switch (obj.name)
+        switch (事件.name)
         {
             case "DEATH":
                 Destroy(this.gameObject);
