@@ -988,32 +988,32 @@ public class AI_三头大嘴花 : MonoBehaviour
     public void 事件响应_伤害(object[] A)
     {
         GameObject 施加体;
-        float 伤力度;
+        float 力度;
         float 击退;
-        float 击退范围;
+        float 方向;
         伤害_属性类型 伤属性 = (伤害_属性类型)A[6];
         伤害_弹药类型 伤弹药 = (伤害_弹药类型)A[7];
         施加体 = (GameObject)A[1];
-        伤力度 = (float)A[3];
+        力度 = (float)A[3];
         击退 = (float)A[4];
-        击退范围 = (float)A[5];
+        方向 = (float)A[5];
 
-        float 力度 = 0;
+        float 抗性力度 = 0;
 
         if (Data_主属性.抗性_防具_生命值 > 0)
         {
-            力度 = Data_主属性.抗性_防具_力度;
+            抗性力度 = Data_主属性.抗性_防具_力度;
         }
 
-        Data_主属性.抗性_累计力度 += 伤力度;
+        Data_主属性.抗性_累计力度 += 力度;
 
 
         // The heavy stagger is checked first, at twice the threshold. Example: 抗性_力度 = 10 with
         // live armour force 5 gives a threshold of 15. Accumulated force above 30 plays "bhit"
         // with 4x knockback, and force above 15 plays "hit" with 2x knockback.
-        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 力度) * 2)
+        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 抗性力度) * 2)
         {
-            输出.输出_击退(gameObject, 击退 * 4, 击退范围);
+            输出.输出_击退(gameObject, 击退 * 4, 方向);
             // Clearing 动画_播放动画 forces 更新_动画更新 to restart the hit clip even when the same clip is
             // already playing.
             Data_主属性.动画_播放动画 = "";
@@ -1023,7 +1023,7 @@ public class AI_三头大嘴花 : MonoBehaviour
             {
                 // The facing is turned toward the knockback source. A unit at or below its corpse
                 // threshold keeps its facing.
-                Data_主属性.移动_当前方向 = -击退范围;
+                Data_主属性.移动_当前方向 = -方向;
             }
 
             // Resetting to zero means the light check below cannot also fire on the same hit.
@@ -1031,15 +1031,15 @@ public class AI_三头大嘴花 : MonoBehaviour
         }
 
         // The "bhit" test stops a light stagger from replacing a heavy one that is still playing.
-        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 力度) * 1 && Data_主属性.动画_当前动画 != "bhit")
+        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 抗性力度) * 1 && Data_主属性.动画_当前动画 != "bhit")
         {
-            输出.输出_击退(gameObject, 击退 * 2, 击退范围);
+            输出.输出_击退(gameObject, 击退 * 2, 方向);
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
 
             if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
             {
-                Data_主属性.移动_当前方向 = -击退范围;
+                Data_主属性.移动_当前方向 = -方向;
             }
 
             Data_主属性.抗性_累计力度 = 0;
