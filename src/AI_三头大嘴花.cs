@@ -256,47 +256,47 @@ public class AI_三头大嘴花 : MonoBehaviour
         {
             Data_主属性.动画_播放动画 = Data_主属性.动画_当前动画;
 
-            int 数 = 0;
+            int 随机数 = 0;
 
             switch (Data_主属性.动画_播放动画)
             {
                 case "attack":
                     // Range(int, int) excludes its upper bound, so (0,1) always gives 0 and "cp"
                     // gives 0–2. The clip names are the state plus that digit, such as "idle0".
-                    数 = UnityEngine.Random.Range(0, 1);
+                    随机数 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "death":
-                    数 = UnityEngine.Random.Range(0, 1);
+                    随机数 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "bhit":
-                    数 = UnityEngine.Random.Range(0, 1);
+                    随机数 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "hit":
-                    数 = UnityEngine.Random.Range(0, 1);
+                    随机数 = UnityEngine.Random.Range(0, 1);
                     break;
                 case "cp":
-                    数 = UnityEngine.Random.Range(0, 3);
+                    随机数 = UnityEngine.Random.Range(0, 3);
                     break;
             }
 
-            bool 循 = false;
+            bool 循环 = false;
 
             if (Data_主属性.动画_播放动画 == "idle" || Data_主属性.动画_播放动画 == "yj" || Data_主属性.动画_播放动画 == "jj")
             {
-                循 = true;
+                循环 = true;
             }
 
-            var Ani = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + 数.ToString(), 循);
+            var Ani = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + 随机数.ToString(), 循环);
 
             // While 吞噬_时间 is positive, the "jj_" hit variants are played in place of the normal
             // hit clips.
             if (吞噬_时间 > 0 && Data_主属性.动画_播放动画 == "hit")
             {
-                Ani = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, "jj_hit" + 数.ToString(), 循);
+                Ani = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, "jj_hit" + 随机数.ToString(), 循环);
             }
             if (吞噬_时间 > 0 && Data_主属性.动画_播放动画 == "bhit")
             {
-                Ani = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, "jj_bhit" + 数.ToString(), 循);
+                Ani = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, "jj_bhit" + 随机数.ToString(), 循环);
             }
 
             if (Data_主属性.动画_播放动画 == "hit" || Data_主属性.动画_播放动画 == "bhit" || Data_主属性.动画_播放动画 == "yj")
