@@ -339,7 +339,7 @@ public class AI_大嘴花:MonoBehaviour
 	{
 		// The argument layout is fixed: 1 is the source, 2 damage, 3 force, 4 knockback, 5
 		// direction, 6 element, 7 ammo type. Index 0 isn't read.
-		GameObject 伤害输出 = (GameObject)A[1];
+		GameObject 来源 = (GameObject)A[1];
 		float 伤害 = (float)A[2];
 		float 力度 = (float)A[3];
 		float 击退 = (float)A[4];
