@@ -124,12 +124,12 @@ public class AI_大嘴花:MonoBehaviour
                 if (Data_主属性.状态_无法攻击) { Data_主属性.动画_播放动画 = "";  Data_主属性.动画_当前动画 = "idle"; }
 				break;
 			case "jj":
-				float 吞噬时间 = 1;
+				float 咀嚼倍率 = 1;
 				// With the chlorophyll buff, chewing runs six times faster. For example, 25 s of
 				// chewing takes about 4.2 s at normal speed.
-				if (Data_主属性.状态_Buff_叶绿素 > 0) { 吞噬时间 = 6; }
+				if (Data_主属性.状态_Buff_叶绿素 > 0) { 咀嚼倍率 = 6; }
 
-				if (吞噬_时间 > 0) { 吞噬_时间 -= Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * 吞噬时间; }
+				if (吞噬_时间 > 0) { 吞噬_时间 -= Time.deltaTime * Data_主属性.状态_全局动画 * Data_主属性.状态_攻击动画 * Manager_游戏管理器.GetManager.游戏属性_游戏速度 * 咀嚼倍率; }
 				// Each full chew ends in one "ts" clip and adds one to the digestion count.
 				if (吞噬_时间 <= 0 && Data_主属性.动画_当前动画 != "ts") {
 					Data_主属性.动画_播放动画 = "";
