@@ -18,16 +18,16 @@ public class AI_大嘴花:MonoBehaviour
 
 	void Start()
 	{
-		Manager_游戏管理器 mg = Manager_游戏管理器.GetManager;
-		if (mg != null)
+		Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+		if (游戏管理器 != null)
 		{
 			// Each unit starts its target scan at a different offset so the scans are spread
 			// across frames. The shared offset then grows by one frame's time and wraps to zero
 			// past the cap.
-			InvokeRepeating("更新_目标集判断", mg.检测单位_时间点, mg.检测单位_时间间隔);
+			InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
 
-			mg.检测单位_时间点 += Time.deltaTime;
-			if (mg.检测单位_时间点 > mg.检测单位_时间上限) { mg.检测单位_时间点 = 0; }
+			游戏管理器.检测单位_时间点 += Time.deltaTime;
+			if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限) { 游戏管理器.检测单位_时间点 = 0; }
 		}
 
 		// A unit that isn't initialised yet plays "redy" first, except in sandbox mode. "REDY_END"
