@@ -701,37 +701,37 @@ public class AI_不良小鬼 : MonoBehaviour
     // 事件响应_伤害
     public void 事件响应_伤害(object[] A)
     {
-        GameObject gameObject = (GameObject)A[1];
-        float num = (float)A[2];
-        float num2 = (float)A[3];
-        float num3 = (float)A[4];
-        float num4 = (float)A[5];
+        GameObject 来源 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
         伤害_属性类型 伤害属性类型 = (伤害_属性类型)A[6];
         伤害_弹药类型 伤害弹药类型 = (伤害_弹药类型)A[7];
 
-        float num5 = 0f;
+        float 防具力度 = 0f;
 
         // Armour force only adds to resistance while armour health is above 0.
         if (Data_主属性.抗性_防具_生命值 > 0f)
         {
-            num5 = Data_主属性.抗性_防具_力度;
+            防具力度 = Data_主属性.抗性_防具_力度;
         }
 
-        Data_主属性.抗性_累计力度 += num2;
+        Data_主属性.抗性_累计力度 += 力度;
 
         // Accumulated force above twice the resistance (armour force added while armour holds)
         // gives the heavy "bhit" with 4x push. Above once gives "hit" with 2x push. With
         // resistance 10 and armour 5: "hit" above 15, "bhit" above 30. The counter resets after
         // either.
-        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + num5) * 2f)
+        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度) * 2f)
         {
-            输出.输出_击退(base.gameObject, num3 * 4f, num4);
+            输出.输出_击退(gameObject, 击退 * 4f, 方向);
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
 
             if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
             {
-                Data_主属性.移动_当前方向 = -num4;
+                Data_主属性.移动_当前方向 = -方向;
             }
 
             Data_主属性.抗性_累计力度 = 0f;
@@ -739,15 +739,15 @@ public class AI_不良小鬼 : MonoBehaviour
 
         // The "bhit" check excludes this branch because the counter was just reset. The unit only
         // turns to face the hit while still above corpse health.
-        if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + num5 && Data_主属性.动画_当前动画 != "bhit")
+        if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + 防具力度 && Data_主属性.动画_当前动画 != "bhit")
         {
-            输出.输出_击退(base.gameObject, num3 * 2f, num4);
+            输出.输出_击退(gameObject, 击退 * 2f, 方向);
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "hit";
 
             if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
             {
-                Data_主属性.移动_当前方向 = -num4;
+                Data_主属性.移动_当前方向 = -方向;
             }
 
             Data_主属性.抗性_累计力度 = 0f;
