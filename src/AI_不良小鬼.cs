@@ -29,15 +29,15 @@ public class AI_不良小鬼 : MonoBehaviour
     void Start()
     {
         // 检测单位
-        Manager_游戏管理器 prefab = Manager_游戏管理器.GetManager;
-        if (prefab != null)
+        Manager_游戏管理器 管理器 = Manager_游戏管理器.GetManager;
+        if (管理器 != null)
         {
-            InvokeRepeating("更新_目标集判断", prefab.检测单位_时间点, prefab.检测单位_时间间隔);
-            prefab.检测单位_时间点 += Time.deltaTime;
+            InvokeRepeating("更新_目标集判断", 管理器.检测单位_时间点, 管理器.检测单位_时间间隔);
+            管理器.检测单位_时间点 += Time.deltaTime;
 
-            if (prefab.检测单位_时间点 > prefab.检测单位_时间上限)
+            if (管理器.检测单位_时间点 > 管理器.检测单位_时间上限)
             {
-                prefab.检测单位_时间点 = 0f;
+                管理器.检测单位_时间点 = 0f;
             }
         }
 
@@ -86,12 +86,12 @@ public class AI_不良小鬼 : MonoBehaviour
                 if (Data_主属性.状态_初始化)
                 {
                     输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
-                    Data_断肢主属性 component = Instantiate(物体_断肢_帽子, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
-                    component.图像.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.8f);
-                    component.Y落点 = transform.position.y;
+                    Data_断肢主属性 断肢 = Instantiate(物体_断肢_帽子, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                    断肢.图像.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.8f);
+                    断肢.Y落点 = transform.position.y;
 
-                    component.尺寸 = Data_主属性.属性_尺寸;
-                    component.图像.localScale = new Vector3(Data_主属性.移动_当前方向 * component.尺寸, component.尺寸, component.尺寸);
+                    断肢.尺寸 = Data_主属性.属性_尺寸;
+                    断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向 * 断肢.尺寸, 断肢.尺寸, 断肢.尺寸);
                 }
             }
         }
@@ -106,14 +106,14 @@ public class AI_不良小鬼 : MonoBehaviour
                 if (Data_主属性.状态_初始化)
                 {
                     输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
-                    Data_断肢主属性 component2 = Instantiate(物体_断肢_胳膊, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
-                    component2.图像.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.25f);
-                    component2.Y落点 = transform.position.y;
+                    Data_断肢主属性 断肢 = Instantiate(物体_断肢_胳膊, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                    断肢.图像.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.25f);
+                    断肢.Y落点 = transform.position.y;
 
-                    component2.尺寸 = Data_主属性.属性_尺寸;
-                    component2.图像.localScale = new Vector3(Data_主属性.移动_当前方向 * component2.尺寸, component2.尺寸, component2.尺寸);
-                    component2.X速度 = Data_主属性.部件_击飞X;
-                    component2.Y速度 = Data_主属性.部件_击飞Y;
+                    断肢.尺寸 = Data_主属性.属性_尺寸;
+                    断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向 * 断肢.尺寸, 断肢.尺寸, 断肢.尺寸);
+                    断肢.X速度 = Data_主属性.部件_击飞X;
+                    断肢.Y速度 = Data_主属性.部件_击飞Y;
                 }
             }
         }
@@ -132,16 +132,16 @@ public class AI_不良小鬼 : MonoBehaviour
                 {
                     输出.输出_音效(音效_电击死亡[Random.Range(0, 音效_电击死亡.Count)]);
 
-                    GameObject gameObject = Instantiate(物体_电击死亡, transform.position + new Vector3(0f, Data_主属性.判断_高度, 0f), Quaternion.identity);
-                    gameObject.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-                    gameObject.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
+                    GameObject 死亡特效 = Instantiate(物体_电击死亡, transform.position + new Vector3(0f, Data_主属性.判断_高度, 0f), Quaternion.identity);
+                    死亡特效.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                    死亡特效.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                     Destroy(this.gameObject);
                 }
                 else if (Data_主属性.抗性_灰烬死亡)
                 {
-                    GameObject gameObject2 = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0f, Data_主属性.判断_高度, 0f), Quaternion.identity);
-                    gameObject2.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-                    gameObject2.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
+                    GameObject 死亡特效 = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0f, Data_主属性.判断_高度, 0f), Quaternion.identity);
+                    死亡特效.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                    死亡特效.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                     Destroy(this.gameObject);
                 }
                 else
@@ -149,14 +149,14 @@ public class AI_不良小鬼 : MonoBehaviour
                     if (Data_主属性.状态_初始化)
                     {
                         输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
-                        Data_断肢主属性 component3 = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
-                        component3.图像.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.5f);
-                        component3.Y落点 = transform.position.y;
+                        Data_断肢主属性 断肢 = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                        断肢.图像.transform.localPosition = new Vector2(0f, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.5f);
+                        断肢.Y落点 = transform.position.y;
 
-                        component3.尺寸 = Data_主属性.属性_尺寸;
-                        component3.图像.localScale = new Vector3(Data_主属性.移动_当前方向 * component3.尺寸, component3.尺寸, component3.尺寸);
-                        component3.X速度 = Data_主属性.部件_击飞X;
-                        component3.Y速度 = Data_主属性.部件_击飞Y;
+                        断肢.尺寸 = Data_主属性.属性_尺寸;
+                        断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向 * 断肢.尺寸, 断肢.尺寸, 断肢.尺寸);
+                        断肢.X速度 = Data_主属性.部件_击飞X;
+                        断肢.Y速度 = Data_主属性.部件_击飞Y;
                     }
                 }
             }
@@ -338,7 +338,7 @@ public class AI_不良小鬼 : MonoBehaviour
                         else if (状态_跟随)
                         {
                             // 移动
-                            float num = 1f;
+                            float 移动系数 = 1f;
 
                             // When following, the unit stands still while within 3 units behind
                             // the leader. It drops the leader once it gets closer than 1 unit, and
@@ -355,7 +355,7 @@ public class AI_不良小鬼 : MonoBehaviour
                                         }
                                         else
                                         {
-                                            num = 0f;
+                                            移动系数 = 0f;
                                         }
                                     }
                                 }
@@ -369,13 +369,13 @@ public class AI_不良小鬼 : MonoBehaviour
                                         }
                                         else
                                         {
-                                            num = 0f;
+                                            移动系数 = 0f;
                                         }
                                     }
                                 }
                             }
 
-                            Data_主属性.移动_当前速度 = Data_主属性.移动_移动速度 * Data_主属性.属性_尺寸 * Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * num;
+                            Data_主属性.移动_当前速度 = Data_主属性.移动_移动速度 * Data_主属性.属性_尺寸 * Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * 移动系数;
                             transform.Translate(new Vector3(Data_主属性.移动_当前方向, 0f, 0f) * Data_主属性.移动_当前速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度, Space.World);
                         }
                         else
@@ -388,7 +388,7 @@ public class AI_不良小鬼 : MonoBehaviour
                     else
                     {
                         // 移动
-                        float num = 1f;
+                        float 移动系数 = 1f;
 
                         if (状态_跟随 && Data_跟随目标 != null && Data_跟随目标.抗性_生命值 > Data_跟随目标.抗性_生命值_尸体)
                         {
@@ -402,7 +402,7 @@ public class AI_不良小鬼 : MonoBehaviour
                                     }
                                     else
                                     {
-                                        num = 0f;
+                                        移动系数 = 0f;
                                     }
                                 }
                             }
@@ -416,13 +416,13 @@ public class AI_不良小鬼 : MonoBehaviour
                                     }
                                     else
                                     {
-                                        num = 0f;
+                                        移动系数 = 0f;
                                     }
                                 }
                             }
                         }
 
-                        Data_主属性.移动_当前速度 = Data_主属性.移动_移动速度 * Data_主属性.属性_尺寸 * Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * num;
+                        Data_主属性.移动_当前速度 = Data_主属性.移动_移动速度 * Data_主属性.属性_尺寸 * Data_主属性.状态_全局动画 * Data_主属性.状态_移动动画 * 移动系数;
                         transform.Translate(new Vector3(Data_主属性.移动_当前方向, 0f, 0f) * Data_主属性.移动_当前速度 * Time.deltaTime * Manager_游戏管理器.GetManager.游戏属性_游戏速度, Space.World);
                     }
                 }
@@ -468,15 +468,15 @@ public class AI_不良小鬼 : MonoBehaviour
                     index = Random.Range(0, 1);
                     break;
             }
-            bool boo = false;
+            bool 循环 = false;
             // Only idle, walk and stun loop. One-shot clips rely on Spine events such as
             // ATTACK_END and HIT_END to return to idle.
             if (Data_主属性.动画_播放动画 == "idle" || Data_主属性.动画_播放动画 == "walk" || Data_主属性.动画_播放动画 == "yj")
             {
-                boo = true;
+                循环 = true;
             }
 
-            TrackEntry trackEntry = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + index, boo);
+            TrackEntry trackEntry = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + index, 循环);
 
             // Hit and stun blend in over 0.05 s so the reaction shows at once.
             if (Data_主属性.动画_播放动画 == "hit" || Data_主属性.动画_播放动画 == "bhit" || Data_主属性.动画_播放动画 == "yj")
@@ -654,11 +654,11 @@ public class AI_不良小鬼 : MonoBehaviour
                 if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
                 {
                     输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
-                    GameObject gameObject = Instantiate(物体_子弹, base.transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.5f * Data_主属性.属性_尺寸, 0f, 0f), Quaternion.identity);
+                    GameObject 子弹 = Instantiate(物体_子弹, base.transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.5f * Data_主属性.属性_尺寸, 0f, 0f), Quaternion.identity);
                     // The projectile lasts 0.75 s whatever it hits, which limits how far it can
                     // travel.
-                    Destroy(gameObject, 0.75f);
-                    Data_子弹主属性 component = gameObject.GetComponent<Data_子弹主属性>();
+                    Destroy(子弹, 0.75f);
+                    Data_子弹主属性 component = 子弹.GetComponent<Data_子弹主属性>();
 
                     component.判断_阵营 = Data_主属性.判断_阵营;
 
@@ -669,9 +669,9 @@ public class AI_不良小鬼 : MonoBehaviour
                     component.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
                     // One random factor in 0.75 to 1.25 scales knockback and force together, so
                     // they stay in proportion.
-                    float num3 = UnityEngine.Random.Range(0.75f, 1.25f);
-                    component.攻击_击退 = Data_主属性.攻击_击退 * num3;
-                    component.攻击_力度 = Data_主属性.攻击_力度 * num3;
+                    float 随机系数 = UnityEngine.Random.Range(0.75f, 1.25f);
+                    component.攻击_击退 = Data_主属性.攻击_击退 * 随机系数;
+                    component.攻击_力度 = Data_主属性.攻击_力度 * 随机系数;
                     component.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
                     component.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
 
