@@ -568,16 +568,16 @@ public class AI_不良小鬼 : MonoBehaviour
         }
         if (Data_主属性.移动_当前方向 > 0f)
         {
-            if (!(data.transform.position.x >= base.transform.position.x))
+            if (!(data.transform.position.x >= transform.position.x))
             {
                 return false;
             }
         }
-        else if (!(data.transform.position.x <= base.transform.position.x))
+        else if (!(data.transform.position.x <= transform.position.x))
         {
             return false;
         }
-        if (!(Mathf.Abs(base.transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 <= Data_主属性.攻击_范围 * Data_主属性.属性_尺寸) || data.判断_行 != Data_主属性.判断_行)
+        if (!(Mathf.Abs(transform.position.x - data.transform.position.x) - data.判断_碰撞范围 * data.属性_尺寸 <= Data_主属性.攻击_范围 * Data_主属性.属性_尺寸) || data.判断_行 != Data_主属性.判断_行)
         {
             return false;
         }
@@ -613,12 +613,12 @@ public class AI_不良小鬼 : MonoBehaviour
         }
         if (Data_主属性.移动_当前方向 > 0f)
         {
-            if (!(base.transform.position.x >= data.transform.position.x + 3f))
+            if (!(transform.position.x >= data.transform.position.x + 3f))
             {
                 return false;
             }
         }
-        else if (!(base.transform.position.x <= data.transform.position.x - 3f))
+        else if (!(transform.position.x <= data.transform.position.x - 3f))
         {
             return false;
         }
@@ -654,7 +654,7 @@ public class AI_不良小鬼 : MonoBehaviour
                 if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
                 {
                     输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
-                    GameObject 子弹 = Instantiate(物体_子弹, base.transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.5f * Data_主属性.属性_尺寸, 0f, 0f), Quaternion.identity);
+                    GameObject 子弹 = Instantiate(物体_子弹, transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.5f * Data_主属性.属性_尺寸, 0f, 0f), Quaternion.identity);
                     // The projectile lasts 0.75 s whatever it hits, which limits how far it can
                     // travel.
                     Destroy(子弹, 0.75f);
@@ -688,7 +688,7 @@ public class AI_不良小鬼 : MonoBehaviour
                     // The projectile flies 1 unit (scaled by size) above the unit's own height.
                     component.判断_高度 = Data_主属性.判断_高度 + 1f * Data_主属性.属性_尺寸;
 
-                    component.碰撞_碰撞箱上位置 = base.transform.position.x;
+                    component.碰撞_碰撞箱上位置 = transform.position.x;
                     component.更新_碰撞箱更新();
 
                     component.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1f, 1f) * Data_主属性.属性_尺寸;
