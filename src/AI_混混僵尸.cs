@@ -494,51 +494,51 @@ public class AI_混混僵尸 : MonoBehaviour
     }
     public void 事件响应_伤害(object[] A)
     {
-        GameObject Attacker = (GameObject)A[1];
-        float Power = (float)A[2];
-        float Effect_Power = (float)A[3];
-        float Effect_KB = (float)A[4];
-        float Effect_Dir = (float)A[5];
-        伤害_属性类型 Type = (伤害_属性类型)A[6];
-        伤害_弹药类型 AmmoType = (伤害_弹药类型)A[7];
+        GameObject 来源 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 
         // While armor has health, its force resistance raises both stagger thresholds.
-        float Num = 0;
+        float 防具力度 = 0;
         if (Data_主属性.抗性_防具_生命值 > 0)
         {
-            Num = Data_主属性.抗性_防具_力度;
+            防具力度 = Data_主属性.抗性_防具_力度;
         }
 
-        Data_主属性.抗性_累计力度 += Effect_Power;
+        Data_主属性.抗性_累计力度 += 力度;
         // Past twice the resistance a heavy stagger plays with four times knockback; the force
         // resets so the lighter check below does not also fire.
-        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + Num) * 2)
+        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度) * 2)
         {
-            输出.输出_击退(this.gameObject, Effect_KB * 4, Effect_Dir);
+            输出.输出_击退(this.gameObject, 击退 * 4, 方向);
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
 
             // A living unit turns to face the hit; a corpse keeps its facing.
             if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
             {
-                Data_主属性.移动_当前方向 = -Effect_Dir;
+                Data_主属性.移动_当前方向 = -方向;
             }
 
             Data_主属性.抗性_累计力度 = 0;
         }
         // Past the resistance alone a light stagger plays with double knockback, unless a heavy
         // stagger is already playing.
-        if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + Num)
+        if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + 防具力度)
         {
             if (Data_主属性.动画_当前动画 != "bhit")
             {
-                输出.输出_击退(this.gameObject, Effect_KB * 2, Effect_Dir);
+                输出.输出_击退(this.gameObject, 击退 * 2, 方向);
                 Data_主属性.动画_播放动画 = "";
                 Data_主属性.动画_当前动画 = "hit";
 
                 if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
                 {
-                    Data_主属性.移动_当前方向 = -Effect_Dir;
+                    Data_主属性.移动_当前方向 = -方向;
                 }
 
                 Data_主属性.抗性_累计力度 = 0;
