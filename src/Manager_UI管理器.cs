@@ -453,8 +453,8 @@ public class Manager_UI管理器 : MonoBehaviour
                             if (allcoliders_down[i].transform.parent.GetComponent<AI_黄油大炮>() != null && allcoliders_down[i].transform.parent.GetComponent<Data_单位主属性>().动画_当前动画 == "idle" && allcoliders_down[i].transform.parent.GetComponent<AI_黄油大炮>().状态_炮弹)
                             {
                                 手动植物_目标 = allcoliders_down[i].transform.parent.gameObject;
-                                GameObject instemp = (GameObject)Instantiate(Resources.Load("MZ_瞄准器_黄油大炮"), (Vector3)Mpos, Quaternion.identity);
-                                手动植物_瞄准器 = instemp.GetComponent<Data_瞄准器>();
+                                GameObject 瞄准器 = (GameObject)Instantiate(Resources.Load("MZ_瞄准器_黄油大炮"), Mpos, Quaternion.identity);
+                                手动植物_瞄准器 = 瞄准器.GetComponent<Data_瞄准器>();
                             }
                         }
                     }
