@@ -377,11 +377,11 @@ public class Manager_UI管理器 : MonoBehaviour
             天降阳光_时间 = 0.0f;
             // Spawns above the board at y 11, with x anywhere from -10 up to 7.5, then falls at
             // 1.5 units per second.
-            GameObject O = Instantiate(物体_阳光, new Vector3(Random.Range(-10f, 7.5f), 11, 0), Quaternion.identity);
-            Data_阳光 S = O.GetComponent<Data_阳光>();
-            S.属性_阳光类型 = Data_阳光.类型_阳光类型.天降;
-            S.速度_Y速度 = -1.5f;
-            O.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
+            GameObject 物体 = Instantiate(物体_阳光, new Vector3(Random.Range(-10f, 7.5f), 11, 0), Quaternion.identity);
+            Data_阳光 阳光 = 物体.GetComponent<Data_阳光>();
+            阳光.属性_阳光类型 = Data_阳光.类型_阳光类型.天降;
+            阳光.速度_Y速度 = -1.5f;
+            物体.transform.localScale = new Vector3(1.5f, 1.5f, 1.5f);
         }
         else
         {
@@ -510,19 +510,19 @@ public class Manager_UI管理器 : MonoBehaviour
                     // Sunlight is collected by hovering alone, with no click needed.
                     case "阳光":
                         // 如果资源脚本不是空值，则执行资源触发函数
-                        Data_阳光 R1 = allcolider[i].GetComponent<Data_阳光>();
-                        if (R1 != null)
+                        Data_阳光 阳光 = allcolider[i].GetComponent<Data_阳光>();
+                        if (阳光 != null)
                         {
-                            R1.事件_拾取();
+                            阳光.事件_拾取();
                         }
                         break;
 
                     case "叶绿素":
                         // 如果资源脚本不是空值，则执行资源触发函数
-                        Data_叶绿素 R2 = allcolider[i].GetComponent<Data_叶绿素>();
-                        if (R2 != null)
+                        Data_叶绿素 叶绿素 = allcolider[i].GetComponent<Data_叶绿素>();
+                        if (叶绿素 != null)
                         {
-                            R2.事件_拾取();
+                            叶绿素.事件_拾取();
                         }
                         break;
 
@@ -530,15 +530,15 @@ public class Manager_UI管理器 : MonoBehaviour
                     // on the release frame.
                     case "地图格子":
                         // 如果脚本不是空值，则执行触发函数
-                        Data_地图格子 RF = allcolider[i].GetComponent<Data_地图格子>();
-                        if (RF != null)
+                        Data_地图格子 格子 = allcolider[i].GetComponent<Data_地图格子>();
+                        if (格子 != null)
                         {
                             // 触发函数
-                            RF.事件_触碰();
+                            格子.事件_触碰();
                             // 触发函数
                             if (Input.GetMouseButtonUp(0))
                             {
-                                RF.事件_点击();
+                                格子.事件_点击();
                             }
                         }
                         break;
