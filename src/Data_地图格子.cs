@@ -56,21 +56,21 @@ public class Data_地图格子 : MonoBehaviour
             if (D != null && D.判断_阵营 == 阵营 && Mathf.Abs(D.transform.position.x - transform.position.x) < 半宽) { return; }
         }
 
-        GameObject O = Instantiate(卡牌.属性_单位, transform.position, Quaternion.identity);
-        Data_单位主属性 S = O.GetComponent<Data_单位主属性>();
-        S.判断_行 = 属性_行;
-        S.判断_阵营 = 阵营;
-        S.移动_当前方向 = 方向;
-        S.移动_前进方向 = 方向;
+        GameObject 物体 = Instantiate(卡牌.属性_单位, transform.position, Quaternion.identity);
+        Data_单位主属性 单位 = 物体.GetComponent<Data_单位主属性>();
+        单位.判断_行 = 属性_行;
+        单位.判断_阵营 = 阵营;
+        单位.移动_当前方向 = 方向;
+        单位.移动_前进方向 = 方向;
 
         // 沙盒：填了的输入框改写生命值、防具生命值、攻击力、经验值
         if (UI.沙盒_沙盒模式)
         {
             float 值;
-            if (float.TryParse(UI.沙盒_输入框_生命值.text, out 值)) { S.抗性_生命值 = 值; S.抗性_生命值_上限 = 值; }
-            if (float.TryParse(UI.沙盒_输入框_防具生命值.text, out 值)) { S.抗性_防具_生命值 = 值; }
-            if (float.TryParse(UI.沙盒_输入框_攻击力.text, out 值)) { S.攻击_伤害 = 值; }
-            if (float.TryParse(UI.沙盒_输入框_经验值.text, out 值)) { S.经验_经验值 = 值; }
+            if (float.TryParse(UI.沙盒_输入框_生命值.text, out 值)) { 单位.抗性_生命值 = 值; 单位.抗性_生命值_上限 = 值; }
+            if (float.TryParse(UI.沙盒_输入框_防具生命值.text, out 值)) { 单位.抗性_防具_生命值 = 值; }
+            if (float.TryParse(UI.沙盒_输入框_攻击力.text, out 值)) { 单位.攻击_伤害 = 值; }
+            if (float.TryParse(UI.沙盒_输入框_经验值.text, out 值)) { 单位.经验_经验值 = 值; }
         }
 
         UI.属性_阳光 -= 卡牌.属性_阳光消耗;
