@@ -78,32 +78,32 @@ public class Manager_游戏管理器 : MonoBehaviour
     /// <summary>
     /// Unknown indices are ignored silently. Add allows the same unit twice.
     /// </summary>
-    public void 单位集_添加(int i, Data_单位主属性 obj)
+    public void 单位集_添加(int i, Data_单位主属性 单位)
     {
         switch (i)
         {
-            case 1: Obj单位集1.Add(obj); break;
-            case 2: Obj单位集2.Add(obj); break;
-            case 3: Obj单位集3.Add(obj); break;
-            case 4: Obj单位集4.Add(obj); break;
-            case 5: Obj单位集5.Add(obj); break;
-            case 6: Obj单位集6.Add(obj); break;
+            case 1: Obj单位集1.Add(单位); break;
+            case 2: Obj单位集2.Add(单位); break;
+            case 3: Obj单位集3.Add(单位); break;
+            case 4: Obj单位集4.Add(单位); break;
+            case 5: Obj单位集5.Add(单位); break;
+            case 6: Obj单位集6.Add(单位); break;
             default: break;
         }
     }
     /// <summary>
     /// Remove deletes only the first match. Unknown indices are ignored.
     /// </summary>
-    public void 单位集_删除(int i, Data_单位主属性 obj)
+    public void 单位集_删除(int i, Data_单位主属性 单位)
     {
         switch (i)
         {
-            case 1: Obj单位集1.Remove(obj); break;
-            case 2: Obj单位集2.Remove(obj); break;
-            case 3: Obj单位集3.Remove(obj); break;
-            case 4: Obj单位集4.Remove(obj); break;
-            case 5: Obj单位集5.Remove(obj); break;
-            case 6: Obj单位集6.Remove(obj); break;
+            case 1: Obj单位集1.Remove(单位); break;
+            case 2: Obj单位集2.Remove(单位); break;
+            case 3: Obj单位集3.Remove(单位); break;
+            case 4: Obj单位集4.Remove(单位); break;
+            case 5: Obj单位集5.Remove(单位); break;
+            case 6: Obj单位集6.Remove(单位); break;
             default: break;
         }
     }
