@@ -591,9 +591,9 @@ public class Manager_UI管理器 : MonoBehaviour
     }
 
     // 场景切换
-    public void 事件_场景切换(string S)
+    public void 事件_场景切换(string 场景名)
     {
-        SceneManager.LoadScene(S);
+        SceneManager.LoadScene(场景名);
     }
 
     // 返回主菜单
@@ -604,15 +604,15 @@ public class Manager_UI管理器 : MonoBehaviour
     }
 
     // 窗口弹出
-    public void 事件_开启对话框(GameObject Obj)
+    public void 事件_开启对话框(GameObject 对话框)
     {
-        Obj.SetActive(true);
+        对话框.SetActive(true);
     }
 
     // 窗口关闭
-    public void 事件_关闭对话框(GameObject Obj)
+    public void 事件_关闭对话框(GameObject 对话框)
     {
-        Obj.SetActive(false);
+        对话框.SetActive(false);
     }
 
     // 开始战斗
