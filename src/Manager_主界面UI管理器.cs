@@ -38,18 +38,18 @@ public class Manager_主界面UI管理器 : MonoBehaviour
     }
 
     // 场景切换
-    public void 事件_场景切换(string S)
+    public void 事件_场景切换(string 场景名)
     {
-        SceneManager.LoadScene(S);
+        SceneManager.LoadScene(场景名);
     }
 
     // 语言切换
-    public void 事件_语言切换(int a)
+    public void 事件_语言切换(int 语言)
     {
         // After Start, saves the choice and reloads the scene so the new language applies.
         if (状态_语言设定 == false)
         {
-            PlayerPrefs.SetInt("设置_英语", a);
+            PlayerPrefs.SetInt("设置_英语", 语言);
             SceneManager.LoadScene(SceneManager.GetActiveScene().name);
         }
     }
