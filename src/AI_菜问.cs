@@ -456,49 +456,49 @@ public class AI_菜问 : MonoBehaviour
     {
         // Expected payload: [1] the source object, [2] damage, [3] force, [4] knockback, [5] hit
         // direction, [6] damage type, [7] ammo type. [0] is unused here.
-        GameObject view = (GameObject)A[1];
-        float view2 = (float)A[2];
-        float view3 = (float)A[3];
-        float view4 = (float)A[4];
-        float view5 = (float)A[5];
-        伤害_属性类型 view6 = (伤害_属性类型)A[6];
-        伤害_弹药类型 view7 = (伤害_弹药类型)A[7];
+        GameObject 来源 = (GameObject)A[1];
+        float 伤害 = (float)A[2];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 
         // Armour adds its own force resistance only while the armour still has health.
-        float view8 = 0;
+        float 防具力度 = 0;
         if (Data_主属性.抗性_防具_生命值 > 0)
         {
-            view8 = Data_主属性.抗性_防具_力度;
+            防具力度 = Data_主属性.抗性_防具_力度;
         }
         //功能
-        Data_主属性.抗性_累计力度 += view3;
+        Data_主属性.抗性_累计力度 += 力度;
         // Heavy stagger triggers at double the threshold. For example, resistance 10 plus armour 5
         // means "hit" above 15 and "bhit" above 30. Resetting the counter afterwards keeps the
         // lighter check below from also firing.
-        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + view8) * 2)
+        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度) * 2)
         {
-            输出.输出_击退(gameObject, view4 * 4, view5);
+            输出.输出_击退(gameObject, 击退 * 4, 方向);
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
             if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
             {
                 // Faces back toward the source, opposite the hit direction, but only while the
                 // unit is alive so a corpse keeps its orientation.
-                Data_主属性.移动_当前方向 = -view5;
+                Data_主属性.移动_当前方向 = -方向;
             }
             Data_主属性.抗性_累计力度 = 0;
         }
-        if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + view8)
+        if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + 防具力度)
         {
             // A heavy stagger already in progress is not downgraded to a light one.
             if (Data_主属性.动画_当前动画 != "bhit")
             {
-                输出.输出_击退(gameObject, view4 * 2, view5);
+                输出.输出_击退(gameObject, 击退 * 2, 方向);
                 Data_主属性.动画_播放动画 = "";
                 Data_主属性.动画_当前动画 = "hit";
                 if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
                 {
-                    Data_主属性.移动_当前方向 = -view5;
+                    Data_主属性.移动_当前方向 = -方向;
                 }
                 Data_主属性.抗性_累计力度 = 0;
             }
