@@ -16,17 +16,17 @@ public class AI_菜问 : MonoBehaviour
 
     private void Start()
     {
-        Manager_游戏管理器 M_E = Manager_游戏管理器.GetManager;
-        if (M_E != null)
+        Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
+        if (游戏管理器 != null)
         {
             // Each unit starts scanning at a different offset so that the scans spread across
             // frames. The shared offset advances by one frame's time per spawned unit and wraps to
             // 0 once it passes the upper limit.
-            InvokeRepeating("更新_目标集判断", M_E.检测单位_时间点, M_E.检测单位_时间间隔);
-            M_E.检测单位_时间点 += Time.deltaTime;
-            if (M_E.检测单位_时间点 > M_E.检测单位_时间上限)
+            InvokeRepeating("更新_目标集判断", 游戏管理器.检测单位_时间点, 游戏管理器.检测单位_时间间隔);
+            游戏管理器.检测单位_时间点 += Time.deltaTime;
+            if (游戏管理器.检测单位_时间点 > 游戏管理器.检测单位_时间上限)
             {
-                M_E.检测单位_时间点 = 0;
+                游戏管理器.检测单位_时间点 = 0;
             }
         }
         if (!Data_主属性.状态_初始化 && Manager_UI管理器.GetManager.沙盒_沙盒模式 == false)
@@ -214,33 +214,33 @@ public class AI_菜问 : MonoBehaviour
             // The integer Random.Range excludes its upper bound. So (0, 1) always yields 0 and
             // "cp" yields 0 or 1. The clip played is the state name plus this index, such as
             // "cp1".
-            int view = 0;
+            int 动画序号 = 0;
             switch (Data_主属性.动画_播放动画)
             {
                 case "attack":
-                    view = Random.Range(0, 1);
+                    动画序号 = Random.Range(0, 1);
                     break;
                 case "death":
-                    view = Random.Range(0, 1);
+                    动画序号 = Random.Range(0, 1);
                     break;
                 case "bhit":
-                    view = Random.Range(0, 1);
+                    动画序号 = Random.Range(0, 1);
                     break;
                 case "hit":
-                    view = Random.Range(0, 1);
+                    动画序号 = Random.Range(0, 1);
                     break;
                 case "cp":
-                    view = Random.Range(0, 2);
+                    动画序号 = Random.Range(0, 2);
                     break;
             }
-            bool view2 = false;
+            bool 循环 = false;
             // Only idle and stun loop. Every other state relies on its *_END event to return to
             // idle.
             if (Data_主属性.动画_播放动画 == "idle" || Data_主属性.动画_播放动画 == "yj")
             {
-                view2 = true;
+                循环 = true;
             }
-            TrackEntry TE = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + view, view2);
+            TrackEntry TE = Data_主属性.Data_Ske.AnimationState.SetAnimation(0, Data_主属性.动画_播放动画 + 动画序号, 循环);
 
             if (Data_主属性.动画_播放动画 == "hit" || Data_主属性.动画_播放动画 == "bhit" || Data_主属性.动画_播放动画 == "yj" || Data_主属性.动画_播放动画 == "attack" || Data_主属性.动画_播放动画 == "spell")
             {
@@ -294,17 +294,17 @@ public class AI_菜问 : MonoBehaviour
         // acts on.
         if (Data_主属性.动画_当前动画 != "spell" && Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> view = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+            List<Data_单位主属性> 目标集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
             // 判断_目标判断 rejects any candidate that is not strictly nearer than the current target.
             // After the loop, the target is therefore the nearest valid one, and the earlier unit
             // wins a tie.
-            for (int i = 0; i < view.Count; i++)
+            for (int i = 0; i < 目标集.Count; i++)
             {
-                if (view[i] != null)
+                if (目标集[i] != null)
                 {
-                    if (判断_目标判断(view[i]) == true)
+                    if (判断_目标判断(目标集[i]) == true)
                     {
-                        Data_主属性.判断_当前目标 = view[i];
+                        Data_主属性.判断_当前目标 = 目标集[i];
                     }
                 }
             }
@@ -414,31 +414,31 @@ public class AI_菜问 : MonoBehaviour
                     }
                     else
                     {
-                        float view = Random.Range(0.75f, 1.25f);
-                        float view2 = 1f;
+                        float 攻击随机乘数 = Random.Range(0.75f, 1.25f);
+                        float 击退倍率 = 1f;
 
                         // Beyond 75% of the attack range the hit still lands, but its knockback
                         // multiplier becomes 0.
                         if (Mathf.Abs(transform.position.x - Data_主属性.判断_当前目标.transform.position.x) - Data_主属性.判断_当前目标.判断_碰撞范围 * Data_主属性.判断_当前目标.属性_尺寸 > Data_主属性.攻击_范围 * Data_主属性.属性_尺寸 * 0.75f)
                         {
-                            view2 = 0;
+                            击退倍率 = 0;
                         }
 
                         // 音效_攻击 must not be empty, or indexing at 0 throws. The same applies to
                         // 音效_上勾拳 below.
                         输出.输出_音效(音效_攻击[Random.Range(0, 音效_攻击.Count)]);
-                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * view, Data_主属性.攻击_击退 * view * view2, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                        输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 攻击随机乘数, Data_主属性.攻击_击退 * 攻击随机乘数 * 击退倍率, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                     }
                 }
                 break;
             case "SPELL":
                 if (Data_主属性.判断_当前目标 != null)
                 {
-                    float view = Random.Range(0.75f, 1.25f);
+                    float 攻击随机乘数 = Random.Range(0.75f, 1.25f);
 
                     输出.输出_音效(音效_上勾拳[Random.Range(0, 音效_上勾拳.Count)]);
                     // The finisher uses six times the randomized force and knockback.
-                    输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * view * 6, Data_主属性.攻击_击退 * view * 6, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                    输出.输出_伤害(Data_主属性.判断_当前目标.gameObject, gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 攻击随机乘数 * 6, Data_主属性.攻击_击退 * 攻击随机乘数 * 6, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.近战, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                     // After the damage is dealt, health is forced to 0 so the target dies whatever
                     // armour absorbed. The launch is 16 horizontally in the facing direction and 8
                     // upward.
