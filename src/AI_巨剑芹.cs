@@ -670,7 +670,7 @@ public class AI_巨剑芹 : MonoBehaviour
     /// </summary>
     public void 事件响应_伤害(object[] A)
     {
-        GameObject 索敌方 = (GameObject)A[1];
+        GameObject 来源 = (GameObject)A[1];
         float 伤害 = (float)A[2];
         float 力度 = (float)A[3];
         float 击退 = (float)A[4];
@@ -678,18 +678,18 @@ public class AI_巨剑芹 : MonoBehaviour
         伤害_属性类型 属性 = (伤害_属性类型)A[6];
         伤害_弹药类型 弹药 = (伤害_弹药类型)A[7];
 
-        float 伤害减免 = 0;
+        float 防具力度 = 0;
         // While the armour has health left, its force rating raises both stagger thresholds.
         if (Data_主属性.抗性_防具_生命值 > 0)
         {
-            伤害减免 = Data_主属性.抗性_防具_力度;
+            防具力度 = Data_主属性.抗性_防具_力度;
         }
 
         Data_主属性.抗性_累计力度 = Data_主属性.抗性_累计力度 + 力度;
         // Heavy stagger comes at twice the threshold, and it resets the accumulated force to zero.
         // That reset is why the light-hit check after it fails on the same call. Example:
         // threshold 10 with 2 armour gives heavy above 24 and light above 12.
-        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 伤害减免) * 2f)
+        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度) * 2f)
         {
             输出.输出_击退(this.gameObject, 击退 * 4f, 方向);
             Data_主属性.动画_播放动画 = "";
@@ -702,7 +702,7 @@ public class AI_巨剑芹 : MonoBehaviour
             }
             Data_主属性.抗性_累计力度 = 0;
         }
-        if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + 伤害减免)
+        if (Data_主属性.抗性_累计力度 > Data_主属性.抗性_力度 + 防具力度)
         {
             // A light hit never interrupts a heavy stagger that is already playing.
             if (Data_主属性.动画_当前动画 != "bhit")
