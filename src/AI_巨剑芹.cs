@@ -298,7 +298,7 @@ public class AI_巨剑芹 : MonoBehaviour
     {
         // Units lower on screen draw in front. Example: y = -1.5 gives an order of 150, and y = 2
         // gives -200.
-        Data_主属性.Data_Ske.GetComponent<SortingGroup>().sortingOrder = (int)(base.transform.position.y * -100);
+        Data_主属性.Data_Ske.GetComponent<SortingGroup>().sortingOrder = (int)(transform.position.y * -100);
     }
 
     /// <summary>
