@@ -456,23 +456,23 @@ public class AI_窝瓜 : MonoBehaviour
                         判断_目标判断_范围(目标集[i]) == true
                         )
                     {
-                        float x;
+                        float 方向;
                         // The sign pushes each hit unit away from this one.
                         if (目标集[i].transform.position.x > transform.position.x)
                         {
-                            x = 1;
+                            方向 = 1;
                         }
                         else
                         {
-                            x = -1;
+                            方向 = -1;
                         }
                         // One factor scales both force and knockback, so they vary together.
-                        float f = UnityEngine.Random.Range(0.75f, 1.25f);
+                        float 攻击随机乘数 = UnityEngine.Random.Range(0.75f, 1.25f);
                         输出.输出_伤害(目标集[i].gameObject, this.gameObject
                             , (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害
-                            , Data_主属性.攻击_力度 * f
-                            , Data_主属性.攻击_击退 * f
-                            , x
+                            , Data_主属性.攻击_力度 * 攻击随机乘数
+                            , Data_主属性.攻击_击退 * 攻击随机乘数
+                            , 方向
                             , 伤害_属性类型.物理
                             , 伤害_弹药类型.爆炸
                             , (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例
