@@ -397,8 +397,7 @@ public class AI_窝瓜 : MonoBehaviour
     private void 响应_事件响应(TrackEntry Track, Spine.Event E)
     {
         // This switches on the event's string payload, not on the event's name.
-        string eventName = E.String;
-        switch (eventName)
+        switch (E.String)
         {
             case "DEATH_END":  // 窝瓜DEATH过渡
                 Destroy(this.gameObject);
