@@ -666,9 +666,9 @@ public class AI_保龄球僵尸 : MonoBehaviour
     {
         // A is read by position: [1] source, [2] amount, [3] impact, [4] knockback, [5] direction,
         // [6] damage type, [7] ammo type. The casts throw if a slot has a different boxed type.
-        GameObject Var_object = (GameObject)A[1];
+        GameObject 来源 = (GameObject)A[1];
 
-        float Var_数值 = (float)A[2];
+        float 伤害 = (float)A[2];
         float Var_力度 = (float)A[3];
         float Var_击退 = (float)A[4];
         float Var_方向 = (float)A[5];
