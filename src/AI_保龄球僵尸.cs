@@ -35,19 +35,19 @@ public class AI_保龄球僵尸 : MonoBehaviour
 
     void Start()
     {
-        Manager_游戏管理器 Mana = Manager_游戏管理器.GetManager;
-        if (Mana != null)
+        Manager_游戏管理器 管理器 = Manager_游戏管理器.GetManager;
+        if (管理器 != null)
         {
             // Each instance starts its repeating target scan at the manager's shared offset, so
             // scans of many units are spread over different frames instead of all firing together.
-            InvokeRepeating("更新_目标集判断", Mana.检测单位_时间点, Mana.检测单位_时间间隔);
+            InvokeRepeating("更新_目标集判断", 管理器.检测单位_时间点, 管理器.检测单位_时间间隔);
        
             // The shared offset is advanced per spawned unit and wraps to zero past its cap,
             // giving the next unit a later start time.
-            Mana.检测单位_时间点 += Time.deltaTime;
-            if (Mana.检测单位_时间点 > Mana.检测单位_时间上限)
+            管理器.检测单位_时间点 += Time.deltaTime;
+            if (管理器.检测单位_时间点 > 管理器.检测单位_时间上限)
             {
-                Mana.检测单位_时间点 = 0;
+                管理器.检测单位_时间点 = 0;
             }
         }
         Data_主属性.动画_当前动画 = "idle";
@@ -120,16 +120,16 @@ public class AI_保龄球僵尸 : MonoBehaviour
                 // The electrocution and ash branches destroy this object at once; the death
                 // animation and its sounds never play for them.
                 输出.输出_音效(音效_电击死亡[Random.Range(0, 音效_电击死亡.Count)]);
-                GameObject Var = Instantiate(物体_电击死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
-                Var.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-                Var.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
+                GameObject 物体 = Instantiate(物体_电击死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
+                物体.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                物体.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                 Destroy(gameObject);
             }
             else if (Data_主属性.抗性_灰烬死亡)
             {
-                GameObject Var = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
-                Var.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-                Var.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
+                GameObject 物体 = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
+                物体.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                物体.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                 Destroy(gameObject);
             }
             else if (Data_主属性.状态_初始化)
@@ -138,13 +138,13 @@ public class AI_保龄球僵尸 : MonoBehaviour
                 输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
 
                 //头部
-                Data_断肢主属性 Var = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
-                Var.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.75f);
-                Var.Y落点 = transform.position.y;
-                Var.尺寸 = Data_主属性.属性_尺寸;
-                Var.图像.localScale = new Vector3(Data_主属性.移动_当前方向 * Var.尺寸, Var.尺寸, Var.尺寸);
-                Var.X速度 = Data_主属性.部件_击飞X;
-                Var.Y速度 = Data_主属性.部件_击飞Y;
+                Data_断肢主属性 断肢 = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity).GetComponent<Data_断肢主属性>();
+                断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.75f);
+                断肢.Y落点 = transform.position.y;
+                断肢.尺寸 = Data_主属性.属性_尺寸;
+                断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向 * 断肢.尺寸, 断肢.尺寸, 断肢.尺寸);
+                断肢.X速度 = Data_主属性.部件_击飞X;
+                断肢.Y速度 = Data_主属性.部件_击飞Y;
             }
         }
 
@@ -394,22 +394,22 @@ public class AI_保龄球僵尸 : MonoBehaviour
         // Row 0 is taken as "no lane", and no scan is done for it.
         if (Data_主属性.判断_行 != 0)
         {
-            List<Data_单位主属性> data = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
+            List<Data_单位主属性> 单位集 = Manager_游戏管理器.GetManager.单位集_获取(Data_主属性.判断_行);
 
             // The ranged flag is rebuilt on every scan. The melee target is only ever set here,
             // never cleared; 更新_状态更新 clears it.
             状态_射击 = false;
 
-            for (int i = 0; i < data.Count; i++)
+            for (int i = 0; i < 单位集.Count; i++)
             {
-                if (data[i] != null)
+                if (单位集[i] != null)
                 {
-                    if (判断_目标判断(data[i]))
+                    if (判断_目标判断(单位集[i]))
                     {
-                        Data_主属性.判断_当前目标 = data[i];
+                        Data_主属性.判断_当前目标 = 单位集[i];
                     }
 
-                    if (判断_目标判断_远程(data[i]))
+                    if (判断_目标判断_远程(单位集[i]))
                     {
                         状态_射击 = true;
                     }
@@ -611,39 +611,39 @@ public class AI_保龄球僵尸 : MonoBehaviour
                         输出.输出_音效(音效_射击[Random.Range(0, 音效_射击.Count)]);
 
                         //创建子弹
-                        Data_子弹主属性 Var_data = Instantiate(物体_子弹, transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.25f * Data_主属性.属性_尺寸, 0, 0), Quaternion.identity).GetComponent<Data_子弹主属性>();
+                        Data_子弹主属性 子弹 = Instantiate(物体_子弹, transform.position + new Vector3(Data_主属性.移动_当前方向 * 0.25f * Data_主属性.属性_尺寸, 0, 0), Quaternion.identity).GetComponent<Data_子弹主属性>();
 
                         //设置阵营
-                        Var_data.判断_阵营 = Data_主属性.判断_阵营;
-                        Var_data.判断_主人 = Data_主属性;
-                        输出.输出_阵营_子弹(Var_data, Var_data.判断_阵营);
+                        子弹.判断_阵营 = Data_主属性.判断_阵营;
+                        子弹.判断_主人 = Data_主属性;
+                        输出.输出_阵营_子弹(子弹, 子弹.判断_阵营);
 
                         //设置属性
-                        Var_data.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害 * 2;
+                        子弹.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害 * 2;
 
                         float Var_攻击动画随机 = Random.Range(0.75f, 1.25f);
-                        Var_data.攻击_击退 = Data_主属性.攻击_击退 * Var_攻击动画随机 * 2;
-                        Var_data.攻击_力度 = Data_主属性.攻击_力度 * Var_攻击动画随机 * 2;
-                        Var_data.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
-                        Var_data.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
+                        子弹.攻击_击退 = Data_主属性.攻击_击退 * Var_攻击动画随机 * 2;
+                        子弹.攻击_力度 = Data_主属性.攻击_力度 * Var_攻击动画随机 * 2;
+                        子弹.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
+                        子弹.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
 
-                        Var_data.判断_行 = Data_主属性.判断_行;
+                        子弹.判断_行 = Data_主属性.判断_行;
                         // Health 1 out of 1 lets the projectile be destroyed by any damage it
                         // takes.
-                        Var_data.抗性_生命值 = 1;
-                        Var_data.抗性_生命值_上限 = 1;
+                        子弹.抗性_生命值 = 1;
+                        子弹.抗性_生命值_上限 = 1;
 
-                        Var_data.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
-                        Var_data.移动_移动速度 = 9;
-                        Var_data.移动_前进方向 = Data_主属性.移动_当前方向;
+                        子弹.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0);
+                        子弹.移动_移动速度 = 9;
+                        子弹.移动_前进方向 = Data_主属性.移动_当前方向;
 
-                        Var_data.判断_高度 = 0;
+                        子弹.判断_高度 = 0;
 
                         // The collision box needs its starting x set before 更新_碰撞箱更新 is called.
-                        Var_data.碰撞_碰撞箱上位置 = transform.position.x;
-                        Var_data.更新_碰撞箱更新();
+                        子弹.碰撞_碰撞箱上位置 = transform.position.x;
+                        子弹.更新_碰撞箱更新();
 
-                        Var_data.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1) * Data_主属性.属性_尺寸;
+                        子弹.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1, 1) * Data_主属性.属性_尺寸;
                     }
                 }
 
