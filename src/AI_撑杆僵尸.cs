@@ -587,13 +587,13 @@ public class AI_撑杆僵尸 : MonoBehaviour
 
     public void 事件响应_伤害(object[] A)
     {
-        GameObject 防御物体 = (GameObject)A[1];
+        GameObject 来源 = (GameObject)A[1];
         float 伤害 = (float)A[2];
         float 力度 = (float)A[3];
         float 击退 = (float)A[4];
         float 方向 = (float)A[5];
         伤害_属性类型 属性 = (伤害_属性类型)A[6];
-        伤害_弹药类型 类型 = (伤害_弹药类型)A[7];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 
         float 防具力度 = 0;
 
