@@ -98,12 +98,12 @@ public class BAI_保龄球僵尸子弹 : MonoBehaviour
                     // At life 1 the ball breaks on its first hit; higher life lets it roll through
                     // several units.
                     Data_主属性.抗性_生命值 -= 1;
-                    float d = 1;
+                    float 方向 = 1;
                     if (Data_主属性.移动_移动方向.x < 0)
                     {
-                        d = -1;
+                        方向 = -1;
                     }
-                    输出.输出_伤害(data.gameObject, gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, d, 伤害_属性类型.物理, 伤害_弹药类型.射击, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
+                    输出.输出_伤害(data.gameObject, gameObject, Data_主属性.攻击_伤害, Data_主属性.攻击_力度, Data_主属性.攻击_击退, 方向, 伤害_属性类型.物理, 伤害_弹药类型.射击, Data_主属性.攻击_破甲比例, Data_主属性.攻击_防具穿透);
                     输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
                     // Launches the hit unit's parts 4 times the x direction and 1 upward.
                     data.部件_击飞X = Data_主属性.移动_移动方向.x * 4;
