@@ -669,52 +669,52 @@ public class AI_保龄球僵尸 : MonoBehaviour
         GameObject 来源 = (GameObject)A[1];
 
         float 伤害 = (float)A[2];
-        float Var_力度 = (float)A[3];
-        float Var_击退 = (float)A[4];
-        float Var_方向 = (float)A[5];
+        float 力度 = (float)A[3];
+        float 击退 = (float)A[4];
+        float 方向 = (float)A[5];
 
-        伤害_属性类型 Var_属性 = (伤害_属性类型)A[6];
-        伤害_弹药类型 Var_弹药 = (伤害_弹药类型)A[7];
+        伤害_属性类型 属性类型 = (伤害_属性类型)A[6];
+        伤害_弹药类型 弹药类型 = (伤害_弹药类型)A[7];
 
         //防具穿透
-        float Var_防具力度 = 0;
+        float 防具力度 = 0;
 
         // Intact armor adds its impact resistance to the threshold.
         if (Data_主属性.抗性_防具_生命值 > 0)
         {
-            Var_防具力度 = Data_主属性.抗性_防具_力度;
+            防具力度 = Data_主属性.抗性_防具_力度;
         }
 
         //力度类型伤害
-        Data_主属性.抗性_累计力度 += Var_力度;
+        Data_主属性.抗性_累计力度 += 力度;
 
         //施加重力击退 
-        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + Var_防具力度) * 2)
+        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度) * 2)
         {
-            输出.输出_击退(gameObject, Var_击退 * 4, Var_方向);
+            输出.输出_击退(gameObject, 击退 * 4, 方向);
             Data_主属性.动画_播放动画 = "";
             Data_主属性.动画_当前动画 = "bhit";
 
             // A living unit turns to face the direction the blow came from; a downed one keeps its
             // facing.
             if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
-            { Data_主属性.移动_当前方向 = -Var_方向; }
+            { Data_主属性.移动_当前方向 = -方向; }
 
             // Zeroing the impact here means the light-hit check below can't fire in the same call.
             Data_主属性.抗性_累计力度 = 0;
         }
 
-        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + Var_防具力度))
+        if (Data_主属性.抗性_累计力度 > (Data_主属性.抗性_力度 + 防具力度))
         {
             // A light hit never cuts into a heavy knockback already playing.
             if (Data_主属性.动画_当前动画 != "bhit")
             {
-                输出.输出_击退(gameObject, Var_击退 * 2, Var_方向);
+                输出.输出_击退(gameObject, 击退 * 2, 方向);
                 Data_主属性.动画_播放动画 = "";
                 Data_主属性.动画_当前动画 = "hit";
 
                 if (Data_主属性.抗性_生命值 > Data_主属性.抗性_生命值_尸体)
-                { Data_主属性.移动_当前方向 = -Var_方向; } 
+                { Data_主属性.移动_当前方向 = -方向; } 
 
                 Data_主属性.抗性_累计力度 = 0;
             }
