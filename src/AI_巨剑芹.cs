@@ -563,7 +563,7 @@ public class AI_巨剑芹 : MonoBehaviour
                 // Uses Random.Range(int, int) over the clip count, so an empty sound list would
                 // throw before any damage is dealt.
                 输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
-                Manager_镜头管理器.GetMannger.震动(0.1f);
+                Manager_镜头管理器.GetManager.震动(0.1f);
                 Manager_游戏管理器 游戏管理器 = Manager_游戏管理器.GetManager;
                 List<Data_单位主属性> 索敌单位 = new List<Data_单位主属性>();
                 // The lane list is copied before looping, so damage callbacks that change the
@@ -591,7 +591,7 @@ public class AI_巨剑芹 : MonoBehaviour
 
             case "ATTACK_Q":
                 输出.输出_音效(音效_轻攻击[UnityEngine.Random.Range(0, 音效_轻攻击.Count)]);
-                Manager_镜头管理器.GetMannger.震动(0.05f);
+                Manager_镜头管理器.GetManager.震动(0.05f);
                 Manager_游戏管理器 游戏管理器_ = Manager_游戏管理器.GetManager;
                 List<Data_单位主属性> 索敌单位_ = new List<Data_单位主属性>();
                 if (游戏管理器_.单位集_获取(Data_主属性.判断_行) != null)
@@ -614,7 +614,7 @@ public class AI_巨剑芹 : MonoBehaviour
                 break;
             case "ATTACK_Z_REDY":
                 输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
-                Manager_镜头管理器.GetMannger.震动(0.1f);
+                Manager_镜头管理器.GetManager.震动(0.1f);
                 Manager_游戏管理器 游戏管理器__ = Manager_游戏管理器.GetManager;
                 List<Data_单位主属性> 索敌单位__ = new List<Data_单位主属性>();
                 if (游戏管理器__.单位集_获取(Data_主属性.判断_行) != null)
@@ -639,7 +639,7 @@ public class AI_巨剑芹 : MonoBehaviour
                 break;
             case "ATTACK_Z":
                 输出.输出_音效(音效_重攻击[UnityEngine.Random.Range(0, 音效_重攻击.Count)]);
-                Manager_镜头管理器.GetMannger.震动(0.3f);
+                Manager_镜头管理器.GetManager.震动(0.3f);
                 Manager_游戏管理器 游戏管理器___ = Manager_游戏管理器.GetManager;
                 List<Data_单位主属性> 索敌单位___ = new List<Data_单位主属性>();
                 if (游戏管理器___.单位集_获取(Data_主属性.判断_行) != null)

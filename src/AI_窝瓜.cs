@@ -437,7 +437,7 @@ public class AI_窝瓜 : MonoBehaviour
             case "ATTACK":  // 窝瓜ATTACK攻击
                                                                              //产生音效
                 输出.输出_音效(音效_命中[UnityEngine.Random.Range(0, 音效_命中.Count)]);
-                Manager_镜头管理器.GetMannger.震动(0.3f);
+                Manager_镜头管理器.GetManager.震动(0.3f);
                 Manager_游戏管理器 GM = Manager_游戏管理器.GetManager;
                 List<Data_单位主属性> 目标集 = new List<Data_单位主属性>();
                 // The row list is copied before damage is dealt, so changes made during damage

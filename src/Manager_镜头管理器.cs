@@ -3,7 +3,7 @@ using UnityEngine;
 public class Manager_镜头管理器 : MonoBehaviour
 {
     // 获取数据
-    public static Manager_镜头管理器 GetMannger;
+    public static Manager_镜头管理器 GetManager;
 
     // 摄像机位置
     public Vector3 位置;
@@ -15,7 +15,7 @@ public class Manager_镜头管理器 : MonoBehaviour
 
     void Awake()
     {
-        GetMannger = this;
+        GetManager = this;
     }
 
     void Start()
