@@ -152,10 +152,10 @@ public class BAI_卷心菜投手子弹_旧 : MonoBehaviour
         return true;
     }
 
-    private void 响应_事件响应(string type, EventObject obj)
+    private void 响应_事件响应(string type, EventObject 事件)
     {
         // Removed on the DragonBones frame event named DEATH.
-        if (obj.name == "DEATH")
+        if (事件.name == "DEATH")
         {
             Object.Destroy(this.gameObject);
         }

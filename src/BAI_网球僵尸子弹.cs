@@ -80,11 +80,11 @@ public class BAI_网球僵尸子弹 : MonoBehaviour
         if (data.判断_行 != Data_主属性.判断_行) { return false; }
         return true;
     }
-    private void 响应_事件响应(string type, EventObject obj)
+    private void 响应_事件响应(string type, EventObject 事件)
     {
         // The DragonBones frame event named DEATH removes the ball once the death animation
         // reaches it.
-        if (obj.name == "DEATH")
+        if (事件.name == "DEATH")
         {
             Destroy(gameObject);
         }
