@@ -45,14 +45,14 @@ public class AI_混混僵尸 : MonoBehaviour
         // direction, and follows this unit on the same side.
         if (!Data_主属性.状态_初始化)
         {
-            GameObject Object = Instantiate(物体_不良小鬼, transform.position + new Vector3(-Data_主属性.移动_前进方向 * 3, 0, 0), Quaternion.identity);
-            Data_单位主属性 Data_Object = Object.GetComponent<Data_单位主属性>();
-            AI_不良小鬼 AI_Object = Object.GetComponent<AI_不良小鬼>();
-            Data_Object.移动_前进方向 = Data_主属性.移动_前进方向;
-            Data_Object.判断_阵营 = Data_主属性.判断_阵营;
-            Data_Object.判断_行 = Data_主属性.判断_行;
-            AI_Object.Data_跟随目标 = Data_主属性;
-            AI_Object.状态_跟随 = true;
+            GameObject 小鬼 = Instantiate(物体_不良小鬼, transform.position + new Vector3(-Data_主属性.移动_前进方向 * 3, 0, 0), Quaternion.identity);
+            Data_单位主属性 小鬼data = 小鬼.GetComponent<Data_单位主属性>();
+            AI_不良小鬼 小鬼AI = 小鬼.GetComponent<AI_不良小鬼>();
+            小鬼data.移动_前进方向 = Data_主属性.移动_前进方向;
+            小鬼data.判断_阵营 = Data_主属性.判断_阵营;
+            小鬼data.判断_行 = Data_主属性.判断_行;
+            小鬼AI.Data_跟随目标 = Data_主属性;
+            小鬼AI.状态_跟随 = true;
         }
 
         // Subscribing before the first Update lets animation events from the initial animation
@@ -115,29 +115,29 @@ public class AI_混混僵尸 : MonoBehaviour
             if (Data_主属性.抗性_电击死亡)
             {
                 输出.输出_音效(音效_电击死亡[Random.Range(0, 音效_电击死亡.Count)]);
-                GameObject Object = Instantiate(物体_电击死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
-                Object.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-                Object.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
+                GameObject 死亡特效 = Instantiate(物体_电击死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
+                死亡特效.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                死亡特效.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                 Destroy(gameObject);
             }
             else if (Data_主属性.抗性_灰烬死亡)
             {
-                GameObject Object = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
-                Object.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-                Object.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
+                GameObject 死亡特效 = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
+                死亡特效.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                死亡特效.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                 Destroy(gameObject);
             }
             else if (Data_主属性.状态_初始化)
             {
                 输出.输出_音效(音效_断肢[Random.Range(0, 音效_断肢.Count)]);
-                GameObject Object = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity);
-                Data_断肢主属性 Data_Object = Object.GetComponent<Data_断肢主属性>();
-                Data_Object.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.75f);
-                Data_Object.Y落点 = transform.position.y;
-                Data_Object.尺寸 = Data_主属性.属性_尺寸;
-                Data_Object.图像.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_Object.尺寸, Data_Object.尺寸, Data_Object.尺寸);
-                Data_Object.X速度 = Data_主属性.部件_击飞X;
-                Data_Object.Y速度 = Data_主属性.部件_击飞Y;
+                GameObject 断肢物体 = Instantiate(物体_断肢_头部, transform.position, Quaternion.identity);
+                Data_断肢主属性 断肢 = 断肢物体.GetComponent<Data_断肢主属性>();
+                断肢.图像.transform.localPosition = new Vector2(0, Data_主属性.判断_高度 + Data_主属性.判断_身高 * 0.75f);
+                断肢.Y落点 = transform.position.y;
+                断肢.尺寸 = Data_主属性.属性_尺寸;
+                断肢.图像.localScale = new Vector3(Data_主属性.移动_当前方向 * 断肢.尺寸, 断肢.尺寸, 断肢.尺寸);
+                断肢.X速度 = Data_主属性.部件_击飞X;
+                断肢.Y速度 = Data_主属性.部件_击飞Y;
             }
         }
 
