@@ -658,40 +658,40 @@ public class AI_不良小鬼 : MonoBehaviour
                     // The projectile lasts 0.75 s whatever it hits, which limits how far it can
                     // travel.
                     Destroy(子弹, 0.75f);
-                    Data_子弹主属性 component = 子弹.GetComponent<Data_子弹主属性>();
+                    Data_子弹主属性 子弹data = 子弹.GetComponent<Data_子弹主属性>();
 
-                    component.判断_阵营 = Data_主属性.判断_阵营;
+                    子弹data.判断_阵营 = Data_主属性.判断_阵营;
 
-                    component.判断_主人 = Data_主属性;
+                    子弹data.判断_主人 = Data_主属性;
 
-                    输出.输出_阵营_子弹(component, component.判断_阵营);
+                    输出.输出_阵营_子弹(子弹data, 子弹data.判断_阵营);
 
-                    component.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
+                    子弹data.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
                     // One random factor in 0.75 to 1.25 scales knockback and force together, so
                     // they stay in proportion.
                     float 随机系数 = UnityEngine.Random.Range(0.75f, 1.25f);
-                    component.攻击_击退 = Data_主属性.攻击_击退 * 随机系数;
-                    component.攻击_力度 = Data_主属性.攻击_力度 * 随机系数;
-                    component.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
-                    component.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
+                    子弹data.攻击_击退 = Data_主属性.攻击_击退 * 随机系数;
+                    子弹data.攻击_力度 = Data_主属性.攻击_力度 * 随机系数;
+                    子弹data.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
+                    子弹data.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
 
 
-                    component.判断_行 = Data_主属性.判断_行;
+                    子弹data.判断_行 = Data_主属性.判断_行;
 
-                    component.抗性_生命值 = 1f;
-                    component.抗性_生命值_上限 = 1f;
+                    子弹data.抗性_生命值 = 1f;
+                    子弹data.抗性_生命值_上限 = 1f;
 
-                    component.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0f);
-                    component.移动_移动速度 = 16f;
-                    component.移动_前进方向 = Data_主属性.移动_当前方向;
+                    子弹data.移动_移动方向 = new Vector2(Data_主属性.移动_当前方向, 0f);
+                    子弹data.移动_移动速度 = 16f;
+                    子弹data.移动_前进方向 = Data_主属性.移动_当前方向;
 
                     // The projectile flies 1 unit (scaled by size) above the unit's own height.
-                    component.判断_高度 = Data_主属性.判断_高度 + 1f * Data_主属性.属性_尺寸;
+                    子弹data.判断_高度 = Data_主属性.判断_高度 + 1f * Data_主属性.属性_尺寸;
 
-                    component.碰撞_碰撞箱上位置 = transform.position.x;
-                    component.更新_碰撞箱更新();
+                    子弹data.碰撞_碰撞箱上位置 = transform.position.x;
+                    子弹data.更新_碰撞箱更新();
 
-                    component.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1f, 1f) * Data_主属性.属性_尺寸;
+                    子弹data.transform.localScale = new Vector3(Data_主属性.移动_当前方向, 1f, 1f) * Data_主属性.属性_尺寸;
 
                 }
                 break;
