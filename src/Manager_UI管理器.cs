@@ -496,8 +496,6 @@ public class Manager_UI管理器 : MonoBehaviour
         // An open menu blocks all hover and click handling.
         if (选项_菜单 != null && 选项_菜单.状态_选中) { return; }
 
-        Vector3 Mpos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        Mpos.z = 0;
         Collider2D[] allcolider = Physics2D.OverlapPointAll(Camera.main.ScreenToWorldPoint(Input.mousePosition));
         if (allcolider.Length != 0)
         {
