@@ -592,22 +592,22 @@ public class AI_巨剑芹 : MonoBehaviour
             case "ATTACK_Q":
                 输出.输出_音效(音效_轻攻击[UnityEngine.Random.Range(0, 音效_轻攻击.Count)]);
                 Manager_镜头管理器.GetManager.震动(0.05f);
-                Manager_游戏管理器 游戏管理器_ = Manager_游戏管理器.GetManager;
-                List<Data_单位主属性> 索敌单位_ = new List<Data_单位主属性>();
-                if (游戏管理器_.单位集_获取(Data_主属性.判断_行) != null)
+                Manager_游戏管理器 游戏管理器_轻 = Manager_游戏管理器.GetManager;
+                List<Data_单位主属性> 索敌单位_轻 = new List<Data_单位主属性>();
+                if (游戏管理器_轻.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    索敌单位_.AddRange(游戏管理器_.单位集_获取(Data_主属性.判断_行));
+                    索敌单位_轻.AddRange(游戏管理器_轻.单位集_获取(Data_主属性.判断_行));
                 }
-                for (int i = 0; i < 索敌单位_.Count; i++)
+                for (int i = 0; i < 索敌单位_轻.Count; i++)
                 {
-                    if (索敌单位_[i] != null)
+                    if (索敌单位_轻[i] != null)
                     {
-                        if (判断_目标判断_范围(索敌单位_[i]) == true)
+                        if (判断_目标判断_范围(索敌单位_轻[i]) == true)
                         {
                             float 攻击随机乘数 = UnityEngine.Random.Range(0.75f, 1.25f);
                             // The light swing does half damage, force and knockback, with no
                             // launch.
-                            输出.输出_伤害(索敌单位_[i].gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害 * 0.5f, Data_主属性.攻击_力度 * 攻击随机乘数 * 0.5f, Data_主属性.攻击_击退 * 攻击随机乘数 * 0.5f, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                            输出.输出_伤害(索敌单位_轻[i].gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害 * 0.5f, Data_主属性.攻击_力度 * 攻击随机乘数 * 0.5f, Data_主属性.攻击_击退 * 攻击随机乘数 * 0.5f, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
                         }
                     }
                 }
@@ -615,24 +615,24 @@ public class AI_巨剑芹 : MonoBehaviour
             case "ATTACK_Z_REDY":
                 输出.输出_音效(音效_攻击[UnityEngine.Random.Range(0, 音效_攻击.Count)]);
                 Manager_镜头管理器.GetManager.震动(0.1f);
-                Manager_游戏管理器 游戏管理器__ = Manager_游戏管理器.GetManager;
-                List<Data_单位主属性> 索敌单位__ = new List<Data_单位主属性>();
-                if (游戏管理器__.单位集_获取(Data_主属性.判断_行) != null)
+                Manager_游戏管理器 游戏管理器_后 = Manager_游戏管理器.GetManager;
+                List<Data_单位主属性> 索敌单位_后 = new List<Data_单位主属性>();
+                if (游戏管理器_后.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    索敌单位__.AddRange(游戏管理器__.单位集_获取(Data_主属性.判断_行));
+                    索敌单位_后.AddRange(游戏管理器_后.单位集_获取(Data_主属性.判断_行));
                 }
-                for (int i = 0; i < 索敌单位__.Count; i++)
+                for (int i = 0; i < 索敌单位_后.Count; i++)
                 {
-                    if (索敌单位__[i] != null)
+                    if (索敌单位_后[i] != null)
                     {
-                        if (判断_目标判断_范围_后(索敌单位__[i]) == true)
+                        if (判断_目标判断_范围_后(索敌单位_后[i]) == true)
                         {
                             float 攻击随机乘数 = UnityEngine.Random.Range(0.75f, 1.25f);
                             // The rear sweep pushes backwards: both the knockback direction and
                             // the launch velocity are negated relative to facing.
-                            输出.输出_伤害(索敌单位__[i].gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 攻击随机乘数, Data_主属性.攻击_击退 * 攻击随机乘数, -Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
-                            索敌单位__[i].部件_击飞X = Data_主属性.移动_当前方向 * -3;
-                            索敌单位__[i].部件_击飞Y = 1;
+                            输出.输出_伤害(索敌单位_后[i].gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害, Data_主属性.攻击_力度 * 攻击随机乘数, Data_主属性.攻击_击退 * 攻击随机乘数, -Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                            索敌单位_后[i].部件_击飞X = Data_主属性.移动_当前方向 * -3;
+                            索敌单位_后[i].部件_击飞Y = 1;
                         }
                     }
                 }
@@ -640,24 +640,24 @@ public class AI_巨剑芹 : MonoBehaviour
             case "ATTACK_Z":
                 输出.输出_音效(音效_重攻击[UnityEngine.Random.Range(0, 音效_重攻击.Count)]);
                 Manager_镜头管理器.GetManager.震动(0.3f);
-                Manager_游戏管理器 游戏管理器___ = Manager_游戏管理器.GetManager;
-                List<Data_单位主属性> 索敌单位___ = new List<Data_单位主属性>();
-                if (游戏管理器___.单位集_获取(Data_主属性.判断_行) != null)
+                Manager_游戏管理器 游戏管理器_重 = Manager_游戏管理器.GetManager;
+                List<Data_单位主属性> 索敌单位_重 = new List<Data_单位主属性>();
+                if (游戏管理器_重.单位集_获取(Data_主属性.判断_行) != null)
                 {
-                    索敌单位___.AddRange(游戏管理器___.单位集_获取(Data_主属性.判断_行));
+                    索敌单位_重.AddRange(游戏管理器_重.单位集_获取(Data_主属性.判断_行));
                 }
-                for (int i = 0; i < 索敌单位___.Count; i++)
+                for (int i = 0; i < 索敌单位_重.Count; i++)
                 {
-                    if (索敌单位___[i] != null)
+                    if (索敌单位_重[i] != null)
                     {
-                        if (判断_目标判断_大范围(索敌单位___[i]) == true)
+                        if (判断_目标判断_大范围(索敌单位_重[i]) == true)
                         {
                             float 攻击随机乘数 = UnityEngine.Random.Range(0.75f, 1.25f);
                             // The heavy blow does four times damage and force and eight times
                             // knockback, with the strongest launch, over double reach.
-                            输出.输出_伤害(索敌单位___[i].gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害 * 4, Data_主属性.攻击_力度 * 攻击随机乘数 * 4f, Data_主属性.攻击_击退 * 攻击随机乘数 * 8f, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
-                            索敌单位___[i].部件_击飞X = Data_主属性.移动_当前方向 * 8;
-                            索敌单位___[i].部件_击飞Y = 3;
+                            输出.输出_伤害(索敌单位_重[i].gameObject, this.gameObject, (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害 * 4, Data_主属性.攻击_力度 * 攻击随机乘数 * 4f, Data_主属性.攻击_击退 * 攻击随机乘数 * 8f, Data_主属性.移动_当前方向, 伤害_属性类型.物理, 伤害_弹药类型.爆炸, (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例, Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透);
+                            索敌单位_重[i].部件_击飞X = Data_主属性.移动_当前方向 * 8;
+                            索敌单位_重[i].部件_击飞Y = 3;
                         }
                     }
                 }
