@@ -6,27 +6,27 @@ using Event = Spine.Event;
 
 public class AI_撑杆僵尸 : MonoBehaviour
 {
-    [HeaderAttribute("组件")]
+    [Header("组件")]
     public Data_单位主属性 Data_主属性;
 
-    [HeaderAttribute("跳跃")]
+    [Header("跳跃")]
     public bool 跳跃_跳跃状态;
     public float 跳跃_跳跃距离;
 
-    [HeaderAttribute("物体")]
+    [Header("物体")]
     public GameObject 物体_断肢_胳膊;
     public GameObject 物体_断肢_头部;
     public GameObject 物体_灰烬死亡;
     public GameObject 物体_电击死亡;
 
-    [HeaderAttribute("音效")]
+    [Header("音效")]
     public List<AudioClip> 音效_攻击 = new List<AudioClip>();
     public List<AudioClip> 音效_断肢 = new List<AudioClip>();
     public List<AudioClip> 音效_倒地 = new List<AudioClip>();
     public List<AudioClip> 音效_跳跃 = new List<AudioClip>();
     public List<AudioClip> 音效_电击死亡 = new List<AudioClip>();
 
-    [HeaderAttribute("状态")]
+    [Header("状态")]
     public bool 状态_撑杆 = true;
 
     void Start()
