@@ -669,9 +669,9 @@ public class AI_不良小鬼 : MonoBehaviour
                     子弹data.攻击_伤害 = (Data_主属性.攻击_伤害 + Data_主属性.状态_附加_攻击伤害) * Data_主属性.状态_修正_攻击伤害;
                     // One random factor in 0.75 to 1.25 scales knockback and force together, so
                     // they stay in proportion.
-                    float 随机系数 = UnityEngine.Random.Range(0.75f, 1.25f);
-                    子弹data.攻击_击退 = Data_主属性.攻击_击退 * 随机系数;
-                    子弹data.攻击_力度 = Data_主属性.攻击_力度 * 随机系数;
+                    float 攻击随机乘数 = UnityEngine.Random.Range(0.75f, 1.25f);
+                    子弹data.攻击_击退 = Data_主属性.攻击_击退 * 攻击随机乘数;
+                    子弹data.攻击_力度 = Data_主属性.攻击_力度 * 攻击随机乘数;
                     子弹data.攻击_破甲比例 = (Data_主属性.攻击_破甲比例 + Data_主属性.状态_附加_破甲比例) * Data_主属性.状态_修正_破甲比例;
                     子弹data.攻击_防具穿透 = Data_主属性.攻击_防具穿透 * Data_主属性.状态_修正_防具穿透;
 

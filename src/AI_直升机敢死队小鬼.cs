@@ -750,10 +750,10 @@ public class AI_直升机敢死队小鬼 : MonoBehaviour {
 
                     // A single random factor scales both knockback and force, keeping them in
                     // proportion.
-                    var 随机系数 = Random.Range(0.75f, 1.25f);
+                    var 攻击随机乘数 = Random.Range(0.75f, 1.25f);
 
-                    subBullet.攻击_击退 = Data_主属性.攻击_击退 * 随机系数;
-                    subBullet.攻击_力度 = Data_主属性.攻击_力度 * 随机系数;
+                    subBullet.攻击_击退 = Data_主属性.攻击_击退 * 攻击随机乘数;
+                    subBullet.攻击_力度 = Data_主属性.攻击_力度 * 攻击随机乘数;
 
                     //----
 
