@@ -120,16 +120,16 @@ public class AI_保龄球僵尸 : MonoBehaviour
                 // The electrocution and ash branches destroy this object at once; the death
                 // animation and its sounds never play for them.
                 输出.输出_音效(音效_电击死亡[Random.Range(0, 音效_电击死亡.Count)]);
-                GameObject 物体 = Instantiate(物体_电击死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
-                物体.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-                物体.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
+                GameObject 死亡特效 = Instantiate(物体_电击死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
+                死亡特效.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                死亡特效.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                 Destroy(gameObject);
             }
             else if (Data_主属性.抗性_灰烬死亡)
             {
-                GameObject 物体 = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
-                物体.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-                物体.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
+                GameObject 死亡特效 = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
+                死亡特效.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                死亡特效.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                 Destroy(gameObject);
             }
             else if (Data_主属性.状态_初始化)
