@@ -68,18 +68,18 @@ public class AI_僵尸鸽子 : MonoBehaviour
                 if (Data_主属性.抗性_电击死亡)
                 {
                     输出.输出_音效(音效_电击死亡[UnityEngine.Random.Range(0, 音效_电击死亡.Count)]);
-                    GameObject 电击死亡物体 = Instantiate(物体_电击死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
-                    电击死亡物体.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-                    电击死亡物体.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
+                    GameObject 死亡特效 = Instantiate(物体_电击死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
+                    死亡特效.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                    死亡特效.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                     // Destroy takes effect at the end of the frame, so the generic death object
                     // below is still spawned for electric and ash deaths.
                     Destroy(gameObject);
                 }
                 else if (Data_主属性.抗性_灰烬死亡)
                 {
-                    GameObject 灰烬死亡物体 = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
-                    灰烬死亡物体.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
-                    灰烬死亡物体.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
+                    GameObject 死亡特效 = Instantiate(物体_灰烬死亡, transform.position + new Vector3(0, Data_主属性.判断_高度, 0), Quaternion.identity);
+                    死亡特效.transform.localScale = new Vector3(Data_主属性.移动_当前方向 * Data_主属性.属性_尺寸, Data_主属性.属性_尺寸, Data_主属性.属性_尺寸);
+                    死亡特效.GetComponent<Data_灰烬动画主属性>().属性_落地Y = transform.position.y;
                     Destroy(gameObject);
                 }
                 else
